@@ -1,0 +1,9 @@
+namespace GolfStatPro
+{
+    class CTeeColourPair
+    {
+        public CTeeColourPair()
+        {
+        }
+    }
+}

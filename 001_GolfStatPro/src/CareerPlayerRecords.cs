@@ -1,0 +1,77 @@
+namespace GolfStatPro
+{
+	/// <summary>
+	/// Career totals for one player plus ratios derived from them. Null hole counts mean no data,
+	/// and the matching ratio is then left at 0.
+	/// </summary>
+	public class CareerPlayerRecords
+	{
+		public CPlayer Player;
+        public double TotalPutts;
+        public double? TotalPuttHoles;
+        public double TotalFairwayDrives;
+        public double? TotalFairwayDriveHoles;
+        public double TotalGreensInReg;
+        public double TotalScrambled;
+		public double TotalHazardSave;
+		public double? TotalHazardSaveHoles;
+        public double TotalBounceback;
+        public double? TotalBouncebackHoles;
+		public double careerDrivePercentage;
+		public double careerPuttsPerHole;
+		public double careerGreensInReg;
+		public double careerScrambling;
+		public double careerHazardSave;
+		public double careerBounceback;
+
+		public CareerPlayerRecords(CPlayer myPlayer)
+		{
+			Player = myPlayer;
+			TotalPutts = 0;
+			TotalPuttHoles = null;
+			TotalFairwayDrives = 0;
+			TotalFairwayDriveHoles = null;
+			TotalGreensInReg = 0;
+			TotalScrambled = 0;
+			TotalHazardSave = 0;
+			TotalHazardSaveHoles = null;
+			TotalBounceback = 0;
+			TotalBouncebackHoles = null;
+		}
+
+		/// <summary>
+		/// Call after all totals are added. A hole count of 0 gives Infinity or NaN, not an
+		/// exception.
+		/// </summary>
+		public void CalculateFinalStats()
+		{
+			//drives
+			if (TotalFairwayDriveHoles != null)
+			{
+				// Only drives are scaled to a percentage. Greens, scrambling, hazard saves and
+				// bouncebacks stay as 0–1 fractions.
+				careerDrivePercentage = ((double)TotalFairwayDrives / (double)TotalFairwayDriveHoles) * 100;
+			}
+
+			//putts per hole, greens in reg. and scrambling
+			if (TotalPuttHoles != null)
+			{
+				careerPuttsPerHole = (double)TotalPutts / (double)TotalPuttHoles;
+				careerGreensInReg = ((double)TotalGreensInReg / (double)TotalPuttHoles);
+				// Scrambling is taken over greens missed, which are holes with putts minus greens
+				// hit. For example, 5 saved of 18 - 8 = 10 missed gives 0.5.
+				careerScrambling = ((double)TotalScrambled / ((double)TotalPuttHoles - (double)TotalGreensInReg));                
+			}
+
+			if (TotalHazardSaveHoles != null)
+			{
+				careerHazardSave = ((double)TotalHazardSave / (double)TotalHazardSaveHoles);
+			}
+
+			if (TotalBouncebackHoles != null)
+			{
+				careerBounceback = ((double)TotalBounceback / (double)TotalBouncebackHoles);
+			}
+		}
+	}
+}
