@@ -3,7 +3,7 @@ namespace GolfStatPro {
     using System.Drawing;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using GolfEvents;
+    using static GolfStatPro.GolfEvents;
 
 
     /// <summary>
@@ -445,7 +445,7 @@ namespace GolfStatPro {
         private void OptionsDlg_Load(object sender, System.EventArgs e) {
             DisplayHelpEventArgs dhea = new DisplayHelpEventArgs();
             dhea.helpFile = "Preferences.htm";
-            GolfEvents.GolfEvents.OnDisplayHelpEvent(this, dhea);
+            GolfEvents.OnDisplayHelpEvent(this, dhea);
         }
 
         private void cancelButton_Click(object sender, System.EventArgs e) {
