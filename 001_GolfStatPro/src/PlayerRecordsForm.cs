@@ -377,6 +377,10 @@ namespace GolfStatPro
 
                 if (prevHoleWasEagleOrBetter)
                 {
+                    if (foundRecord.TotalBouncebackHoles == null)
+                    {
+                        foundRecord.TotalBouncebackHoles = 0;
+                    }
                     if (hole.Score < par)
                     {
                         foundRecord.TotalBounceback++;
@@ -407,6 +411,7 @@ namespace GolfStatPro
                     {
                         foundRecord.TotalHazardSave++;
                     }
+                    foundRecord.TotalHazardSaveHoles += 1;
                 }
             }
             
