@@ -514,7 +514,8 @@ namespace GolfStatPro
                         Execute(transaction, "UPDATE HOLES SET NUMBER = @p0 WHERE HOLEID = @p1", h + 1, hole.HoleID);
                     }
 
-                    for (int t = 0; t < hole.HoleTees.Count; t++)
+                    // a CHoleTee for each of the course's tees, at the same place
+                    for (int t = 0; t < course.tees.Count; t++)
                     {
                         CHoleTee holeTee = (CHoleTee)hole.HoleTees[t];
                         int teeID = ((CTee)course.tees[t]).TeeID;
