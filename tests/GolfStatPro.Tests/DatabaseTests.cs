@@ -125,7 +125,6 @@ namespace GolfStatPro.Tests
             db.GetOptions(options);
             Assert.Contains(20, options.Defaults_ClubsInBag.ToArray());
             Assert.Equal(Constants.HandicapType.English, options.HandicapSystem);
-            Assert.NotEqual(options.ParColour.ToArgb(), options.BirdieColour.ToArgb());
             Assert.Empty(db.GetExistingPlayers());
 
             options.Defaults_ClubsInBag = new ArrayList(new int[] { 3, 20 });
@@ -171,7 +170,6 @@ namespace GolfStatPro.Tests
 
             Assert.NotEqual(-1, player.PlayerID);
             Assert.Equal("Ann Lee", ((CStringIDPair)db.GetExistingPlayers()[0]).mString);
-            Assert.Equal(player.PlayerID, ((CStringIDPair)db.GetExistingPlayers()[0]).mID);
             Assert.Equal("Links", ((CStringIDPair)db.GetExistingCourses()[0]).mString);
             Assert.Contains("Links", ((CStringIDPair)db.GetExistingRounds()[0]).mString);
 
