@@ -227,7 +227,9 @@ namespace Gios.Pdf
 
 	/// <summary>
 	/// Text in an area: lines break at '\n' and wrap at the area's width; as many lines as fit
-	/// the area's height are drawn (at least one), placed by the ContentAlignment.
+	/// the area's height are drawn (at least one), placed by the ContentAlignment. Lines are set
+	/// one em apart, as the callers lay text out: PlayerReport leaves 48 points below y 100 for a
+	/// four-line address in 12-point type.
 	/// </summary>
 	public class PdfTextArea : IPdfPageItem
 	{
@@ -248,15 +250,23 @@ namespace Gios.Pdf
 
 		void IPdfPageItem.Draw(XGraphics gfx)
 		{
-			DrawText(gfx, PdfDocument.ToXFont(font), PdfDocument.ToXColor(colour), rect, alignment,
-				WrapLines(gfx, PdfDocument.ToXFont(font), text, rect.Width));
+			XFont xfont = PdfDocument.ToXFont(font);
+			DrawText(gfx, xfont, PdfDocument.ToXColor(colour), rect, alignment,
+				WrapLines(gfx, xfont, text, rect.Width, LinesThatFit(xfont, rect.Height)));
+		}
+
+		internal static int LinesThatFit(XFont font, double height)
+		{
+			return Math.Max(1, (int)(height / font.Size + 0.001));
 		}
 
 		/// <summary>
 		/// Splits the text at '\n' (a last one ends the text, it adds no empty line) and wraps each
 		/// part at spaces to the width; a word wider than the width is broken between characters.
+		/// The last of maxLines lines is not wrapped: it runs on past the width rather than lose
+		/// its end (DejaVu Serif is wider than the Times New Roman the callers measured for).
 		/// </summary>
-		internal static ArrayList WrapLines(XGraphics gfx, XFont font, string text, double width)
+		internal static ArrayList WrapLines(XGraphics gfx, XFont font, string text, double width, int maxLines)
 		{
 			ArrayList lines = new ArrayList();
 			foreach (string part in (text ?? "").Replace("\r", "").TrimEnd('\n').Split('\n'))
@@ -265,12 +275,12 @@ namespace Gios.Pdf
 				foreach (string word in part.Split(' '))
 				{
 					string candidate = line.Length == 0 ? word : line + " " + word;
-					if (line.Length > 0 && gfx.MeasureString(candidate, font).Width > width)
+					if (lines.Count < maxLines - 1 && line.Length > 0 && gfx.MeasureString(candidate, font).Width > width)
 					{
 						lines.Add(line);
 						candidate = word;
 					}
-					while (candidate.Length > 1 && gfx.MeasureString(candidate, font).Width > width)
+					while (lines.Count < maxLines - 1 && candidate.Length > 1 && gfx.MeasureString(candidate, font).Width > width)
 					{
 						int n = candidate.Length - 1;
 						while (n > 1 && gfx.MeasureString(candidate.Substring(0, n), font).Width > width)
@@ -288,8 +298,8 @@ namespace Gios.Pdf
 		internal static void DrawText(XGraphics gfx, XFont font, XColor colour, XRect rect,
 			ContentAlignment alignment, ArrayList lines)
 		{
-			double lineHeight = font.GetHeight();
-			int count = Math.Max(1, Math.Min(lines.Count, (int)(rect.Height / lineHeight + 0.001)));
+			double lineHeight = font.Size;
+			int count = Math.Min(lines.Count, LinesThatFit(font, rect.Height));
 			double y = rect.Top;
 			if ((alignment & (ContentAlignment.MiddleLeft | ContentAlignment.MiddleCenter | ContentAlignment.MiddleRight)) != 0)
 				y += (rect.Height - count * lineHeight) / 2;

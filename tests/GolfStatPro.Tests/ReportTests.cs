@@ -53,6 +53,8 @@ namespace GolfStatPro.Tests
             report.SetMinorHeading("Player Information", 0, 60);
             report.AddText("1 High Street\nSmalltown\nShire", 55, 100, 2);
             report.AddImage(photo, 300, 85);
+            // Wider than its one-line area in DejaVu Serif: it runs on rather than lose its end.
+            report.AddText("Average Putts Per Round : 31.33", 320, 270, 1);
             report.StartNewPage();
             report.CreateTable(table, table.Rows.Count, table.Columns.Count, 0, 90);
             string pdf = Path.Combine(folder, "report.pdf");
@@ -74,7 +76,7 @@ namespace GolfStatPro.Tests
             Assert.Null(document.Pages[1].Resources.Elements.GetDictionary("/XObject"));
 
             string first = PdfToText("-f 1 -l 1 \"" + pdf + "\" -");
-            foreach (string text in new[] { "Player Report", "Player Information", "1 High Street", "Smalltown", "Page 1 of 2" })
+            foreach (string text in new[] { "Player Report", "Player Information", "1 High Street", "Smalltown", "Average Putts Per Round : 31.33", "Page 1 of 2" })
                 Assert.Contains(text, first);
             Assert.DoesNotContain("Shire", first);
             string second = PdfToText("-f 2 -l 2 -layout \"" + pdf + "\" -");
