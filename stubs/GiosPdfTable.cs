@@ -26,21 +26,11 @@ namespace Gios.Pdf
 
 		internal void AddCell(PdfCell cell) { cells.Add(cell); }
 
-		public void SetColors(Color fore, Color back)
-		{
-			SetColors(fore, back, back);
-		}
-
 		public void SetColors(Color fore, Color back, Color alternateBack)
 		{
 			foreach (PdfCell cell in cells)
 				cell.Fore = fore;
 			SetBackgroundColor(back, alternateBack);
-		}
-
-		public void SetBackgroundColor(Color back)
-		{
-			SetBackgroundColor(back, back);
 		}
 
 		public void SetBackgroundColor(Color back, Color alternateBack)
