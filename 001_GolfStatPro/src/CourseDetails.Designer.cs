@@ -229,6 +229,7 @@ namespace GolfStatPro
             this.HolesCheckBox.TabIndex = 57;
             this.HolesCheckBox.Text = "9 Holes Only";
             this.HolesCheckBox.UseVisualStyleBackColor = true;
+            this.HolesCheckBox.CheckedChanged += new System.EventHandler(this.HolesCheckBox_CheckedChanged);
             // 
             // PhoneNoTextBox
             // 
@@ -236,6 +237,7 @@ namespace GolfStatPro
             this.PhoneNoTextBox.Name = "PhoneNoTextBox";
             this.PhoneNoTextBox.Size = new System.Drawing.Size(146, 20);
             this.PhoneNoTextBox.TabIndex = 56;
+            this.PhoneNoTextBox.TextChanged += new System.EventHandler(this.PhoneNoTextBox_TextChanged);
             // 
             // label23
             // 
@@ -253,6 +255,7 @@ namespace GolfStatPro
             this.AddressTextBox.Name = "AddressTextBox";
             this.AddressTextBox.Size = new System.Drawing.Size(146, 68);
             this.AddressTextBox.TabIndex = 54;
+            this.AddressTextBox.TextChanged += new System.EventHandler(this.AddressTextBox_TextChanged);
             // 
             // label22
             // 
@@ -269,6 +272,7 @@ namespace GolfStatPro
             this.NameTextBox.Name = "NameTextBox";
             this.NameTextBox.Size = new System.Drawing.Size(146, 20);
             this.NameTextBox.TabIndex = 52;
+            this.NameTextBox.TextChanged += new System.EventHandler(this.NameTextBox_TextChanged);
             // 
             // label21
             // 
