@@ -1,11 +1,51 @@
 using System;
 using ZedGraph;
+using System.Drawing;
 
 namespace GolfStatPro
 {
-    // SKELETON (issue 6)
+    /// <summary>
+    /// A bar graph of CGraphData's labels and values: one bar per label, in its colour.
+    /// </summary>
     class CBarGraphPane : GraphPane
     {
-        public void LoadGraph(CGraphData data, ZedGraphControl zg) { throw new NotImplementedException(); }
+		public CBarGraphPane() : base()
+		{
+		}
+
+		public void LoadGraph(CGraphData data, ZedGraphControl zg)
+		{
+            Title.Text = data.Title;
+            XAxis.Title.Text = data.XAxisTitle;
+            YAxis.Title.Text = data.YAxisTitle;
+            this.Fill = new Fill(Color.AliceBlue, Color.BlueViolet, 90F);
+            this.Chart.Fill = new Fill(Color.White, Color.LightGray, 90F);
+            // Each label is its own bar item so that it takes its own colour. Its values are zero
+            // except at its own position, and the items are stacked, so each position shows
+            // exactly one full-width bar.
+            for (int i = 0; i < data.labels.Length; i++)
+            {
+                double[] values = new double[data.labels.Length];
+                values[i] = data.values[i];
+                BarItem bar = AddBar(data.labels[i], null, values, data.colours[i]);
+                bar.Bar.Fill = new Fill(data.colours[i]);
+            }
+            BarSettings.Type = BarType.Stack;
+            // The labels name the bars along the X axis, so no legend is needed.
+            XAxis.Type = AxisType.Text;
+            XAxis.Scale.TextLabels = data.labels;
+            XAxis.MajorTic.IsBetweenLabels = true;
+            YAxis.Scale.Min = 0;
+            if (data.Percentage == true)
+            {
+                YAxis.Scale.Format = "0'%'";
+            }
+            YAxis.MajorGrid.IsVisible = true;
+            Legend.IsVisible = false;
+            // AxisChange must run after the bars and scales are set, before Invalidate redraws
+            // the control.
+            zg.AxisChange();
+            zg.Invalidate();
+		}
     }
 }
