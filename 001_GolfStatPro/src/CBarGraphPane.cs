@@ -31,17 +31,19 @@ namespace GolfStatPro
                 bar.Bar.Fill = new Fill(data.colours[i]);
             }
             BarSettings.Type = BarType.Stack;
-            // The labels name the bars along the X axis, so no legend is needed.
+            // The legend names the bars; the X axis only places them, as there is no room to
+            // label them all along it.
             XAxis.Type = AxisType.Text;
             XAxis.Scale.TextLabels = data.labels;
-            XAxis.MajorTic.IsBetweenLabels = true;
+            XAxis.Scale.IsVisible = false;
+            XAxis.MajorTic.IsAllTics = false;
             YAxis.Scale.Min = 0;
             if (data.Percentage == true)
             {
                 YAxis.Scale.Format = "0'%'";
             }
             YAxis.MajorGrid.IsVisible = true;
-            Legend.IsVisible = false;
+            Legend.IsVisible = true;
             // AxisChange must run after the bars and scales are set, before Invalidate redraws
             // the control.
             zg.AxisChange();

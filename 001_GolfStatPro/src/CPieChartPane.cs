@@ -20,6 +20,9 @@ namespace GolfStatPro
             this.Fill = new Fill(Color.AliceBlue, Color.BlueViolet, 90F);
             this.Chart.Fill = new Fill(Color.White);
             this.Chart.Border.IsVisible = false;
+            // A pie has no use for axes; without them a pie with no slices is left blank.
+            XAxis.IsVisible = false;
+            YAxis.IsVisible = false;
             for (int i = 0; i < data.labels.Length; i++)
             {
                 // A zero slice would only put a stray label on the chart.
