@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using GolfStatPro;
 using Xunit;
 
@@ -66,6 +68,92 @@ namespace GolfStatPro.Tests
             Assert.Equal(new object[] { 1.0, 2.0 }, curve.valuesXList.ToArray());
             Assert.Equal(new object[] { 72.0, 95.0 }, curve.valuesYList.ToArray());
             Assert.True(data.YScaleStart <= 72 && data.YScaleEnd >= 95);
+        }
+    }
+
+    // Every test starts from a fresh copy of the template database
+    [Collection("Database")]
+    public class GraphingDatabaseTests
+    {
+        private readonly Database db;
+        private readonly CPlayer player = new CPlayer();
+        private readonly CCourse course = new CCourse();
+
+        // A player and a one-hole par 4 course whose tee has a course rating of 70 and slope 113
+        public GraphingDatabaseTests()
+        {
+            File.Delete(DatabaseInitialisation.GetDatabaseFilename());
+            DatabaseInitialisation.InitDatabase();
+            db = new Database();
+            player.Forename = "Ann";
+            player.Surname = "Lee";
+            db.UpdatePlayer(player);
+            course.Name = "Links";
+            course.NumHoles = 1;
+            CTee tee = new CTee();
+            tee.Name = "White";
+            tee.TeeColour = Color.White;
+            tee.CourseRating = 70.0;
+            tee.SlopeRating = 113;
+            course.tees.Add(tee);
+            CHole hole = new CHole();
+            hole.Number = 1;
+            CHoleTee holeTee = new CHoleTee();
+            holeTee.Tee = tee;
+            holeTee.Par = 4;
+            hole.HoleTees.Add(holeTee);
+            course.holes.Add(hole);
+            db.UpdateCourse(course);
+        }
+
+        // Round totals are stored as given; the one hole takes the total as its score
+        private void AddRound(int daysAgo, int total, bool countToHandicap)
+        {
+            CRound round = new CRound();
+            round.Player = player;
+            round.Course = course;
+            round.Tee = (CTee)course.tees[0];
+            round.StartTime = round.EndTime = DateTime.Now.Date.AddDays(-daysAgo);
+            round.HolesPlayed = 1;
+            round.CountToHandicap = countToHandicap;
+            round.BagClubs = new ArrayList(new int[] { 20 });
+            CHoleScore score = new CHoleScore();
+            score.Hole = (CHole)course.holes[0];
+            score.Score = total;
+            round.TotalScore = total;
+            round.holes.Add(score);
+            db.UpdateRound(round);
+        }
+
+        [Fact]
+        public void UsHandicapComesFromTheStoredRoundsThatCountTowardsIt()
+        {
+            // differentials 20, 11, 15, 25, 18, oldest first; the 72 does not count
+            int[] totals = { 90, 81, 85, 95, 88 };
+            for (int i = 0; i < totals.Length; i++)
+                AddRound(30 - i, totals[i], true);
+            AddRound(1, 72, false);
+
+            double? handicap = CHandicap.CalculateNewUSHandicap(player.PlayerID, 92, null, new int[18], new int[18], 70.0, 113);
+
+            // six rounds use the lowest differential: 11 * 0.96 = 10.56, truncated to 10.5
+            Assert.Equal(10.5, handicap);
+        }
+
+        [Fact]
+        public void HomePageHoleScoresArePercentagesOfTheStoredHoles()
+        {
+            foreach (int score in new int[] { 3, 4, 4, 5 })
+                AddRound(score, score, false);
+            COptions options = new COptions();
+            db.GetOptions(options);
+
+            CGraphData data = new CGraphing(db, options).GetDataForGraph(CGraphing.GraphTypes.HOLESCORES, player.PlayerID,
+                -1, -1, -1, -1, -1, new DateTime(1754, 1, 1), DateTime.Now, true);
+
+            Assert.True(data.Percentage);
+            Assert.Equal(new double[] { 0, 0, 25, 50, 25, 0, 0 }, data.values);
+            Assert.Equal(options.BirdieColour, data.colours[(int)COptions.ScoreType.BIRDIE]);
         }
     }
 }
