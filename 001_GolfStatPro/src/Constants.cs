@@ -20,6 +20,11 @@ namespace GolfStatPro
         public const string DecryptionGuid = "6b937ecc-6f31-4e26-b5e1-661e65c7fb98";
 
         /// <summary>
+        /// The program's GUID, sent with the product key when registering
+        /// </summary>
+        public const string ApplicationGuid = "6410980e-9ee4-4f1e-8004-cca71c2f53dc";
+
+        /// <summary>
         /// Short club names, indexed by club ID (see ClubSelectionControl.LoadClubDefinitions)
         /// </summary>
         public static readonly string[] ClubStrings =
