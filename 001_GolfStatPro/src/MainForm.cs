@@ -76,6 +76,7 @@ namespace GolfStatPro
         private System.Windows.Forms.ToolStripMenuItem exitMenuItem;
         private System.Windows.Forms.Panel navigationPanel;
         private System.Windows.Forms.Panel contentPanel;
+        private System.Windows.Forms.Panel helpPanel;
         private System.Windows.Forms.WebBrowser helpBrowser;
 
         public MainForm()
@@ -589,6 +590,8 @@ namespace GolfStatPro
                 // the events are static: the window must not stay subscribed after it has gone
                 GolfEvents.ObjectsChangedEvent -= new GolfEvents.ObjectsChangedEventHandler(OnObjectsChanged);
                 GolfEvents.DisplayHelpEvent -= new GolfEvents.DisplayHelpEventHandler(OnDisplayHelpEvent);
+                // the news page's loading thread may still write to it, so it is not disposed
+                contentPanel.Controls.Remove(newsScreen);
             }
             base.Dispose(disposing);
         }
@@ -604,8 +607,10 @@ namespace GolfStatPro
             this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.navigationPanel = new System.Windows.Forms.Panel();
             this.contentPanel = new System.Windows.Forms.Panel();
+            this.helpPanel = new System.Windows.Forms.Panel();
             this.helpBrowser = new System.Windows.Forms.WebBrowser();
             this.menuStrip.SuspendLayout();
+            this.helpPanel.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip
@@ -679,13 +684,21 @@ namespace GolfStatPro
             this.contentPanel.Name = "contentPanel";
             this.contentPanel.TabIndex = 2;
             // 
+            // helpPanel
+            // 
+            this.helpPanel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.helpPanel.Controls.Add(this.helpBrowser);
+            this.helpPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.helpPanel.Name = "helpPanel";
+            this.helpPanel.Size = new System.Drawing.Size(800, 140);
+            this.helpPanel.TabIndex = 3;
+            // 
             // helpBrowser
             // 
-            this.helpBrowser.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.helpBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
             this.helpBrowser.MinimumSize = new System.Drawing.Size(20, 20);
             this.helpBrowser.Name = "helpBrowser";
-            this.helpBrowser.Size = new System.Drawing.Size(800, 140);
-            this.helpBrowser.TabIndex = 3;
+            this.helpBrowser.TabIndex = 0;
             // 
             // MainForm
             // 
@@ -695,7 +708,7 @@ namespace GolfStatPro
             // Docked in reverse order of adding: the menu, then the navigation down the left,
             // then the help pane under the content area
             this.Controls.Add(this.contentPanel);
-            this.Controls.Add(this.helpBrowser);
+            this.Controls.Add(this.helpPanel);
             this.Controls.Add(this.navigationPanel);
             this.Controls.Add(this.menuStrip);
             this.MainMenuStrip = this.menuStrip;
@@ -705,6 +718,7 @@ namespace GolfStatPro
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
+            this.helpPanel.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -1,0 +1,108 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using GolfStatPro;
+using Xunit;
+
+namespace GolfStatPro.Tests
+{
+    // The player screen and the main window over the real database, as the program joins them.
+    [Collection("Database")]
+    public class StartTests
+    {
+        private static void Type(Control form, string box, string text)
+        {
+            form.Controls.Find(box, true)[0].Text = text;
+        }
+
+        private static ArrayList StoredIDs(Database db, string name)
+        {
+            ArrayList ids = new ArrayList();
+            foreach (CStringIDPair pair in db.GetExistingPlayers())
+            {
+                if (pair.mString == name)
+                    ids.Add(pair.mID);
+            }
+            return ids;
+        }
+
+        // Enters a new player on the player screen and saves it the way File > Save does.
+        private static string EnterPlayer(Database db, string handicap)
+        {
+            string surname = "Start" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (PlayerDetails screen = new PlayerDetails(db))
+            {
+                screen.LoadPlayerDetails(null);
+                Type(screen, "ForenameTextBox", "Ann");
+                Type(screen, "SurnameTextBox", surname);
+                Type(screen, "AddressTextBox", "1 Links Road");
+                Type(screen, "PhoneNoTextBox", "0123");
+                Type(screen, "MobileNoTextBox", "0789");
+                Type(screen, "HandicapTextBox", handicap);
+                Type(screen, "PicturePathTextBox", "personoutline.bmp");
+                Assert.True(screen.SavePlayer());
+            }
+            return "Ann " + surname;
+        }
+
+        [Fact]
+        public void APlayerSavedOnThePlayerScreenComesBackAndAnEditUpdatesHim()
+        {
+            DatabaseInitialisation.InitDatabase();
+            Database db = new Database();
+
+            string name = EnterPlayer(db, (12.4).ToString());
+            ArrayList ids = StoredIDs(db, name);
+            Assert.Single(ids);
+            CPlayer player = db.GetPlayer((int)ids[0]);
+            Assert.Equal("1 Links Road", player.Address);
+            Assert.Equal("0123", player.PhoneNo);
+            Assert.Equal("0789", player.MobileNo);
+            Assert.Equal(12.4, player.Handicap.Value, 3);
+            Assert.Equal("personoutline.bmp", player.PicturePath);
+
+            // editing the stored player updates that row: an empty handicap box stores none
+            using (PlayerDetails screen = new PlayerDetails(db))
+            {
+                screen.LoadPlayerDetails(player);
+                Type(screen, "HandicapTextBox", "");
+                Type(screen, "PhoneNoTextBox", "0456");
+                Assert.True(screen.SavePlayer());
+            }
+            Assert.Equal(ids, StoredIDs(db, name));
+            player = db.GetPlayer((int)ids[0]);
+            Assert.Equal("0456", player.PhoneNo);
+            Assert.Null(player.Handicap);
+        }
+
+        [Fact]
+        public void ASavedPlayerAppearsInTheMainWindowsNavigation()
+        {
+            DatabaseInitialisation.InitDatabase();
+            using (MainForm window = new MainForm())
+            {
+                string name = EnterPlayer(new Database(), "");
+                Assert.True(ListsItem(window, name));
+            }
+        }
+
+        private static bool ListsItem(Control parent, string text)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ListView list = control as ListView;
+                if (list != null)
+                {
+                    foreach (ListViewItem item in list.Items)
+                    {
+                        if (item.Text == text)
+                            return true;
+                    }
+                }
+                if (ListsItem(control, text))
+                    return true;
+            }
+            return false;
+        }
+    }
+}
