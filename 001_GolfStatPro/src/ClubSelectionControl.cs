@@ -141,6 +141,7 @@ namespace GolfStatPro
 			Button btn = new Button();
 
 			btn.Image = cDef.ClubImage;
+			btn.Text = Constants.ClubStrings[cDef.ClubOrder];
 			btn.Location = new Point(cDef.PosX, cDef.PosY);
 			btn.Size = new Size(ClubButtonSize, ClubButtonSize);
 			btn.BackColor = Color.Transparent;

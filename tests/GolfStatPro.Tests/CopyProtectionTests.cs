@@ -51,5 +51,23 @@ namespace GolfStatPro.Tests
             Assert.True(CopyProtection.IsTrialVersionStillValid());
             Assert.Equal(28, CopyProtection.numDaysRemaining);
         }
+
+        [Fact]
+        public void ARefusedRegistrationLeavesTheProgramUnlicensed()
+        {
+            CopyProtection.InitTrialVersion();
+            string result;
+            try
+            {
+                result = CopyProtection.RegisterApplication(Constants.ApplicationGuid, "1.0", "ABCD-EFGH-IJKL-MNOP");
+            }
+            catch (Exception ex)
+            {
+                // no WMI to read the machine ID from under Mono
+                result = "Error: " + ex.Message;
+            }
+            Assert.Contains("Error", result);
+            Assert.False(CopyProtection.IsApplicationAuthorised());
+        }
     }
 }

@@ -12,7 +12,6 @@ namespace GolfStatPro.Tests
     [Collection("Database")]
     public class DatabaseTests
     {
-        private static readonly int[] Pars = { 4, 3, 5, 4, 4, 3, 5, 4, 4 };
         private readonly Database db;
 
         public DatabaseTests()
@@ -20,86 +19,6 @@ namespace GolfStatPro.Tests
             File.Delete(DatabaseInitialisation.GetDatabaseFilename());
             DatabaseInitialisation.InitDatabase();
             db = new Database();
-        }
-
-        private CPlayer AddPlayer(string forename, string surname)
-        {
-            CPlayer player = new CPlayer();
-            player.Forename = forename;
-            player.Surname = surname;
-            player.Handicap = 12.5;
-            db.UpdatePlayer(player);
-            return player;
-        }
-
-        // A 9-hole course with a white tee (SSS 35, ratings) and a red tee with nothing entered
-        private CCourse AddCourse(string name)
-        {
-            CCourse course = new CCourse();
-            course.Name = name;
-            course.NumHoles = 9;
-            CTee white = new CTee();
-            white.Name = "White";
-            white.TeeColour = Color.White;
-            white.StandardScratchScore = 35;
-            white.CourseRating = 34.5;
-            white.SlopeRating = 120;
-            CTee red = new CTee();
-            red.Name = "Red";
-            red.TeeColour = Color.Red;
-            course.tees.Add(white);
-            course.tees.Add(red);
-            for (int h = 0; h < 9; h++)
-            {
-                CHole hole = new CHole();
-                hole.Number = h + 1;
-                foreach (CTee tee in course.tees)
-                {
-                    CHoleTee holeTee = new CHoleTee();
-                    holeTee.Tee = tee;
-                    holeTee.Par = Pars[h];
-                    holeTee.Length = (tee == white) ? 300 + h : (int?)null;
-                    holeTee.StrokeIndex = (tee == white) ? 9 - h : (int?)null;
-                    hole.HoleTees.Add(holeTee);
-                }
-                course.holes.Add(hole);
-            }
-            db.UpdateCourse(course);
-            return course;
-        }
-
-        // Scores are par plus the given differences; putts (2 a hole), fairways (hit on odd holes)
-        // and bunker shots (1 on hole 2) are kept when stats is true
-        private CRound AddRound(CPlayer player, CCourse course, int tee, DateTime start, int[] overPar,
-            bool stats, bool countToHandicap)
-        {
-            CRound round = new CRound();
-            round.Player = player;
-            round.Course = course;
-            round.Tee = (CTee)course.tees[tee];
-            round.StartTime = start;
-            round.EndTime = start.AddHours(2);
-            round.HolesPlayed = 9;
-            round.Putts = round.FairwayDrive = round.SandShots = stats;
-            round.CountToHandicap = countToHandicap;
-            round.BagClubs = new ArrayList(new int[] { 0, 20 });
-            round.Notes = "windy";
-            for (int h = 0; h < 9; h++)
-            {
-                CHoleScore score = new CHoleScore();
-                score.Hole = (CHole)course.holes[h];
-                score.Score = Pars[h] + overPar[h];
-                round.TotalScore += score.Score;
-                if (stats)
-                {
-                    score.Putts = 2;
-                    score.FairwayDrive = (h % 2 == 0);
-                    score.BunkerShots = (h == 1) ? 1 : 0;
-                }
-                round.holes.Add(score);
-            }
-            db.UpdateRound(round);
-            return round;
         }
 
         private DataTable RoundsPlayed(int playerID, int courseID, int teeID, DateTime start, DateTime end)
@@ -149,18 +68,18 @@ namespace GolfStatPro.Tests
             DatabaseInitialisation.InitDatabase();
 
             Assert.Equal(3, db.GetApplication().DatabaseVersion);
-            CPlayer player = AddPlayer("Ann", "Lee");
-            AddRound(player, AddCourse("Links"), 0, new DateTime(2024, 5, 1, 9, 0, 0), new int[9], false, false);
+            CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
+            TestData.AddRound(db, player, TestData.AddCourse(db, "Links"), 0, new DateTime(2024, 5, 1, 9, 0, 0), new int[9], false, false);
             Assert.Equal(1, RoundsPlayed(-1, -1, -1, DateTime.MinValue, DateTime.MaxValue).Rows.Count);
         }
 
         [Fact]
         public void CourseAndRoundComeBackAsStored()
         {
-            CPlayer player = AddPlayer("Ann", "Lee");
-            CCourse course = AddCourse("Links");
+            CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
+            CCourse course = TestData.AddCourse(db, "Links");
             DateTime start = new DateTime(2024, 5, 1, 9, 30, 0);
-            CRound round = AddRound(player, course, 1, start, new int[] { 1, 0, -1, 2, 0, 0, 0, 0, 3 }, true, true);
+            CRound round = TestData.AddRound(db, player, course, 1, start, new int[] { 1, 0, -1, 2, 0, 0, 0, 0, 3 }, true, true);
             round.NetScore = 40;
             round.OldHandicap = 12.5;
             round.NewHandicap = 12.6;
@@ -205,10 +124,10 @@ namespace GolfStatPro.Tests
         [Fact]
         public void UpdatesChangeStoredRowsAndDeletesTakeWhatHangsOffThem()
         {
-            CPlayer player = AddPlayer("Ann", "Lee");
-            CCourse course = AddCourse("Links");
-            CRound onWhite = AddRound(player, course, 0, new DateTime(2024, 5, 1), new int[9], false, false);
-            CRound onRed = AddRound(player, course, 1, new DateTime(2024, 5, 2), new int[9], false, false);
+            CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
+            CCourse course = TestData.AddCourse(db, "Links");
+            CRound onWhite = TestData.AddRound(db, player, course, 0, new DateTime(2024, 5, 1), new int[9], false, false);
+            CRound onRed = TestData.AddRound(db, player, course, 1, new DateTime(2024, 5, 2), new int[9], false, false);
 
             player.Surname = "Lee-Smith";
             db.UpdatePlayer(player);
@@ -236,7 +155,7 @@ namespace GolfStatPro.Tests
             db.DeleteRoundsPlayedOnCourse(course.CourseID);
             Assert.Empty(db.GetExistingRounds());
 
-            AddRound(player, AddCourse("Parkland"), 0, new DateTime(2024, 5, 3), new int[9], false, false);
+            TestData.AddRound(db, player, TestData.AddCourse(db, "Parkland"), 0, new DateTime(2024, 5, 3), new int[9], false, false);
             db.DeleteRound(((CStringIDPair)db.GetExistingRounds()[0]).mID);
             Assert.Empty(db.GetExistingRounds());
             db.DeleteCourse(course.CourseID);
@@ -247,14 +166,14 @@ namespace GolfStatPro.Tests
         [Fact]
         public void ProceduresGiveTheColumnsAndRowsTheirReadersExpect()
         {
-            CPlayer ann = AddPlayer("Ann", "Lee"), bob = AddPlayer("Bob", "Ray");
-            CCourse links = AddCourse("Links"), park = AddCourse("Park");
+            CPlayer ann = TestData.AddPlayer(db, "Ann", "Lee"), bob = TestData.AddPlayer(db, "Bob", "Ray");
+            CCourse links = TestData.AddCourse(db, "Links"), park = TestData.AddCourse(db, "Park");
             DateTime may = new DateTime(2024, 5, 1);
             // Ann: +3 with stats on the links, then level par on the park (counting to handicap)
-            CRound first = AddRound(ann, links, 0, may, new int[] { 1, 0, 0, 2, 0, 0, 0, 0, 0 }, true, false);
-            CRound second = AddRound(ann, park, 1, may.AddDays(7), new int[9], false, true);
-            AddRound(bob, links, 0, may.AddDays(1), new int[9], false, true);
-            AddRound(ann, links, 0, may.AddYears(-1), new int[9], false, true);
+            CRound first = TestData.AddRound(db, ann, links, 0, may, new int[] { 1, 0, 0, 2, 0, 0, 0, 0, 0 }, true, false);
+            CRound second = TestData.AddRound(db, ann, park, 1, may.AddDays(7), new int[9], false, true);
+            TestData.AddRound(db, bob, links, 0, may.AddDays(1), new int[9], false, true);
+            TestData.AddRound(db, ann, links, 0, may.AddYears(-1), new int[9], false, true);
 
             CPlayerStats stats = new CPlayerStats(ann.PlayerID, db, may, may.AddMonths(1));
             Assert.Equal(2, stats.RoundsPlayed);

@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using GolfStatPro;
+using Xunit;
+
+namespace GolfStatPro.Tests
+{
+    // Rounds stored, then saved, reported and looked through as the program's screens do
+    [Collection("Database")]
+    public class RoundsRecordsReportsTests
+    {
+        private readonly Database db;
+        private readonly COptions options = new COptions();
+
+        public RoundsRecordsReportsTests()
+        {
+            File.Delete(DatabaseInitialisation.GetDatabaseFilename());
+            DatabaseInitialisation.InitDatabase();
+            db = new Database();
+            db.GetOptions(options);
+        }
+
+        private DataSet AllRoundsPlayed()
+        {
+            return db.ExecuteStoredProc("GetRoundsPlayedData",
+                new object[] { -1, -1, -1, new DateTime(1800, 1, 1), new DateTime(2400, 1, 1) },
+                new string[] { "@PlayerID", "@CourseID", "@TeeID", "@Start", "@End" },
+                new SqlDbType[] { SqlDbType.Int, SqlDbType.Int, SqlDbType.Int, SqlDbType.DateTime, SqlDbType.DateTime });
+        }
+
+        [Fact]
+        public void SavingARoundOnTheRoundScreenStoresTheNewUkHandicapOnThePlayer()
+        {
+            CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
+            CCourse course = TestData.AddCourse(db, "Links", 18);
+            // par 72 on a scratch score of 70 is 10.5 under the 12.5 handicap: 0.3 off a stroke
+            CRound round = TestData.AddRound(db, player, course, 0, new DateTime(2024, 5, 1), new int[18], false, true);
+
+            RoundDetails screen = new RoundDetails(db, null, options, db.GetExistingPlayers(), db.GetExistingCourses());
+            screen.LoadRoundDetails(db.GetRound(round.RoundID));
+            Assert.True(screen.SaveRound());
+
+            Assert.Equal(9.35, db.GetPlayer(player.PlayerID).Handicap.Value, 6);
+            CRound stored = db.GetRound(round.RoundID);
+            Assert.Equal(12.5, stored.OldHandicap);
+            Assert.Equal(9.35, stored.NewHandicap.Value, 6);
+            Assert.Equal(72, stored.TotalScore);
+        }
+
+        [Fact]
+        public void PlayerRecordsCountHazardSavesAndBouncebacks()
+        {
+            CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
+            CCourse course = TestData.AddCourse(db, "Links");
+            // a bunker on hole 2 saved at par; hole 4 over par, hole 5 under it
+            TestData.AddRound(db, player, course, 0, new DateTime(2024, 5, 1), new int[] { 0, 0, 0, 1, -1, 0, 0, 0, 0 }, true, false);
+
+            PlayerRecordsForm records = new PlayerRecordsForm();
+            records.SetRoundData(db, AllRoundsPlayed());
+            ListView list = (ListView)records.Controls.Find("recordsListView", true)[0];
+
+            Assert.Equal("1.00", RecordValue(list, "Best Hazard Save Percentage"));
+            Assert.Equal("1.00", RecordValue(list, "Best Bounceback Percentage"));
+        }
+
+        private static string RecordValue(ListView list, string record)
+        {
+            foreach (ListViewItem item in list.Items)
+            {
+                if (item.Text == record)
+                    return item.SubItems[1].Text;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void PlayerAndCourseReportsAreWrittenAsPdfFiles()
+        {
+            CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
+            player.Address = "1 High Street";
+            player.PhoneNo = player.MobileNo = "";
+            db.UpdatePlayer(player);
+            CCourse course = TestData.AddCourse(db, "Links");
+            course.Address = course.PhoneNo = "";
+            db.UpdateCourse(course);
+            TestData.AddRound(db, player, course, 0, new DateTime(2024, 5, 1), new int[] { 1, 0, -1, 2, 0, 0, 0, 0, 3 }, true, false);
+            string folder = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            DateTime start = new DateTime(2024, 1, 1), end = new DateTime(2024, 12, 31);
+
+            string playerPdf = Path.Combine(folder, "player.pdf");
+            PlayerReport.CreatePlayerReport(playerPdf, player.PlayerID, -1, start, end, db, options);
+            string coursePdf = Path.Combine(folder, "course.pdf");
+            new CourseReport().CreateCourseReport(coursePdf, player.PlayerID, course.CourseID, db, start, end, options);
+
+            string playerText = PdfText(playerPdf);
+            Assert.Contains("Ann Lee", playerText);
+            Assert.Contains("High Street", playerText);
+            Assert.Contains("Rounds Played", playerText);
+            string courseText = PdfText(coursePdf);
+            Assert.Contains("Links", courseText);
+            Assert.Contains("Ann Lee", courseText);
+        }
+
+        private static string PdfText(string pdf)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (Process process = Process.Start(info))
+            {
+                string text = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return text;
+            }
+        }
+    }
+}
