@@ -15,7 +15,7 @@ namespace GolfStatPro.Tests
     // The PDF is read back with PDFsharp and with pdftotext (poppler-utils).
     public class ReportTests
     {
-        private static string PdfToText(string args)
+        internal static string PdfToText(string args)
         {
             ProcessStartInfo info = new ProcessStartInfo("pdftotext", args);
             info.UseShellExecute = false;

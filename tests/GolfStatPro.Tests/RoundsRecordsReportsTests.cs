@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using GolfStatPro;
@@ -96,26 +95,13 @@ namespace GolfStatPro.Tests
             string coursePdf = Path.Combine(folder, "course.pdf");
             new CourseReport().CreateCourseReport(coursePdf, player.PlayerID, course.CourseID, db, start, end, options);
 
-            string playerText = PdfText(playerPdf);
+            string playerText = ReportTests.PdfToText("\"" + playerPdf + "\" -");
             Assert.Contains("Ann Lee", playerText);
             Assert.Contains("High Street", playerText);
             Assert.Contains("Rounds Played", playerText);
-            string courseText = PdfText(coursePdf);
+            string courseText = ReportTests.PdfToText("\"" + coursePdf + "\" -");
             Assert.Contains("Links", courseText);
             Assert.Contains("Ann Lee", courseText);
-        }
-
-        private static string PdfText(string pdf)
-        {
-            ProcessStartInfo info = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -");
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            using (Process process = Process.Start(info))
-            {
-                string text = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return text;
-            }
         }
     }
 }
