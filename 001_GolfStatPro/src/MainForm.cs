@@ -507,14 +507,14 @@ namespace GolfStatPro
 
         private void printMenuItem_Click(object sender, EventArgs e)
         {
-            if (currentScreen is ReportDisplay)
-            {
-                ((ReportDisplay)currentScreen).PrintReport();
-                return;
-            }
-
             try
             {
+                if (currentScreen is ReportDisplay)
+                {
+                    ((ReportDisplay)currentScreen).PrintReport();
+                    return;
+                }
+
                 if (currentScreen is CourseDetails)
                 {
                     printImage = ((CourseDetails)currentScreen).CaptureScreen();
