@@ -580,6 +580,7 @@ namespace GolfStatPro
 
 				currentRound = null;
 
+				gbClubsInBag.Controls.Clear();
 				LoadClubsInBag (currentOptions.Defaults_ClubsInBag);
 
 				scorecard.SetupListView();
