@@ -86,6 +86,22 @@ namespace GolfStatPro.Tests
             }
         }
 
+        [Fact]
+        public void AHelpEventShowsThatPageInTheHelpPane()
+        {
+            DatabaseInitialisation.InitDatabase();
+            using (MainForm window = new MainForm())
+            {
+                GolfEvents.DisplayHelpEventArgs args = new GolfEvents.DisplayHelpEventArgs();
+                args.helpFile = "CourseEntry.htm";
+                GolfEvents.OnDisplayHelpEvent(this, args);
+
+                WebBrowser helpPane = (WebBrowser)window.Controls.Find("helpBrowser", true)[0];
+                Assert.Equal(System.IO.Path.GetFullPath("CourseEntry.htm"), helpPane.Url.LocalPath);
+                Assert.True(System.IO.File.Exists(helpPane.Url.LocalPath));
+            }
+        }
+
         private static bool ListsItem(Control parent, string text)
         {
             foreach (Control control in parent.Controls)
