@@ -350,6 +350,18 @@ namespace GolfStatPro
             {
                 if (item.Selected)
                 {
+                    // saving deletes the stored tees past the list's count, so the removed tee goes last
+                    int t = item.Index;
+                    if (currentCourse != null && t < currentCourse.tees.Count)
+                    {
+                        currentCourse.tees.Add(currentCourse.tees[t]);
+                        currentCourse.tees.RemoveAt(t);
+                        foreach (CHole hole in currentCourse.holes)
+                        {
+                            hole.HoleTees.Add(hole.HoleTees[t]);
+                            hole.HoleTees.RemoveAt(t);
+                        }
+                    }
                     scorecard.RemoveTee(item.Text);
                     TeesListView.Items.Remove(item);
                     changedSinceSave = true;
