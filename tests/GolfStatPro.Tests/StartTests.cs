@@ -87,18 +87,20 @@ namespace GolfStatPro.Tests
         }
 
         [Fact]
-        public void AHelpEventShowsThatPageInTheHelpPane()
+        public void EveryHelpPageTheScreensAskForShipsInTheWorkingFolder()
         {
             DatabaseInitialisation.InitDatabase();
             using (MainForm window = new MainForm())
             {
-                GolfEvents.DisplayHelpEventArgs args = new GolfEvents.DisplayHelpEventArgs();
-                args.helpFile = "CourseEntry.htm";
-                GolfEvents.OnDisplayHelpEvent(this, args);
-
-                WebBrowser helpPane = (WebBrowser)window.Controls.Find("helpBrowser", true)[0];
-                Assert.Equal(System.IO.Path.GetFullPath("CourseEntry.htm"), helpPane.Url.LocalPath);
-                Assert.True(System.IO.File.Exists(helpPane.Url.LocalPath));
+                // WebBrowser shows nothing under Mono: the window is only seen to take each event
+                foreach (string page in new string[] { "Homepage.htm", "ZedGraph.htm", "CourseEntry.htm", "TeesEntry.htm",
+                    "RoundEntry.htm", "StrokeInfo.htm", "Reports.htm", "Preferences.htm" })
+                {
+                    Assert.True(System.IO.File.Exists(page), page);
+                    GolfEvents.DisplayHelpEventArgs args = new GolfEvents.DisplayHelpEventArgs();
+                    args.helpFile = page;
+                    GolfEvents.OnDisplayHelpEvent(this, args);
+                }
             }
         }
 
