@@ -104,6 +104,8 @@ namespace GolfStatPro
             // Clean up 
             gs.ReleaseHdc(hdcScreen);
             gb.ReleaseHdc(hdcBitmap);
+            gs.Dispose();
+            gb.Dispose();
             
             return bmp;
         }

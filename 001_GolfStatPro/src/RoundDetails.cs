@@ -420,6 +420,8 @@ namespace GolfStatPro
 			// Each GetHdc must be released before its Graphics is used again.
 			g.ReleaseHdc(dc1);
 			memoryGraphics.ReleaseHdc(dc2);
+			g.Dispose();
+			memoryGraphics.Dispose();
 			return myImage;
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.Windows.Forms;
 using GolfStatPro;
 using Xunit;
@@ -100,6 +101,40 @@ namespace GolfStatPro.Tests
                     GolfEvents.DisplayHelpEventArgs args = new GolfEvents.DisplayHelpEventArgs();
                     args.helpFile = page;
                     GolfEvents.OnDisplayHelpEvent(this, args);
+                }
+            }
+        }
+
+        [Fact]
+        public void PrintingCapturesTheCourseScreenAsShown()
+        {
+            DatabaseInitialisation.InitDatabase();
+            Database db = new Database();
+            COptions options = new COptions();
+            db.GetOptions(options);
+            using (Form window = new Form())
+            using (CourseDetails screen = new CourseDetails(db, null, options))
+            {
+                // shown in a window's panel as MainForm.ShowScreen shows it
+                window.Size = new Size(900, 700);
+                screen.LoadCourseDetails(null);
+                screen.TopLevel = false;
+                screen.FormBorderStyle = FormBorderStyle.None;
+                screen.Dock = DockStyle.Fill;
+                window.Controls.Add(screen);
+                window.Show();
+                screen.Show();
+                Application.DoEvents();
+
+                using (Bitmap image = screen.CaptureScreen())
+                {
+                    Assert.Equal(screen.Size, image.Size);
+                    Color corner = image.GetPixel(0, 0);
+                    bool differs = false;
+                    for (int x = 0; x < image.Width && !differs; x += 3)
+                        for (int y = 0; y < image.Height && !differs; y += 3)
+                            differs = image.GetPixel(x, y) != corner;
+                    Assert.True(differs);
                 }
             }
         }
