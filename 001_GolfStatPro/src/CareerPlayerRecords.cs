@@ -48,8 +48,6 @@ namespace GolfStatPro
 			//drives
 			if (TotalFairwayDriveHoles != null)
 			{
-				// Only drives are scaled to a percentage. Greens, scrambling, hazard saves and
-				// bouncebacks stay as 0–1 fractions.
 				careerDrivePercentage = ((double)TotalFairwayDrives / (double)TotalFairwayDriveHoles) * 100;
 			}
 
@@ -57,20 +55,20 @@ namespace GolfStatPro
 			if (TotalPuttHoles != null)
 			{
 				careerPuttsPerHole = (double)TotalPutts / (double)TotalPuttHoles;
-				careerGreensInReg = ((double)TotalGreensInReg / (double)TotalPuttHoles);
+				careerGreensInReg = ((double)TotalGreensInReg / (double)TotalPuttHoles) * 100;
 				// Scrambling is taken over greens missed, which are holes with putts minus greens
-				// hit. For example, 5 saved of 18 - 8 = 10 missed gives 0.5.
-				careerScrambling = ((double)TotalScrambled / ((double)TotalPuttHoles - (double)TotalGreensInReg));                
+				// hit. For example, 5 saved of 18 - 8 = 10 missed gives 50.
+				careerScrambling = ((double)TotalScrambled / ((double)TotalPuttHoles - (double)TotalGreensInReg)) * 100;                
 			}
 
 			if (TotalHazardSaveHoles != null)
 			{
-				careerHazardSave = ((double)TotalHazardSave / (double)TotalHazardSaveHoles);
+				careerHazardSave = ((double)TotalHazardSave / (double)TotalHazardSaveHoles) * 100;
 			}
 
 			if (TotalBouncebackHoles != null)
 			{
-				careerBounceback = ((double)TotalBounceback / (double)TotalBouncebackHoles);
+				careerBounceback = ((double)TotalBounceback / (double)TotalBouncebackHoles) * 100;
 			}
 		}
 	}

@@ -360,9 +360,8 @@ namespace GolfStatPro
                     }
                 }
 
-                // Every hole counts here, par 3s included, whereas GetDrivePercentage counts only
-                // holes of par 4 or more.
-                if (round.FairwayDrive)
+                // Only holes of par 4 or more count, as in GetDrivePercentage.
+                if (round.FairwayDrive && par > 3)
                 {
                     if (foundRecord.TotalFairwayDriveHoles == null)
                     {

@@ -50,19 +50,21 @@ namespace GolfStatPro.Tests
         }
 
         [Fact]
-        public void PlayerRecordsCountHazardSavesAndBouncebacks()
+        public void PlayerRecordsGiveCareerPercentagesOverTheHolesThatCount()
         {
             CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
             CCourse course = TestData.AddCourse(db, "Links");
-            // a bunker on hole 2 saved at par; hole 4 over par, hole 5 under it
+            // a bunker on hole 2 saved at par; hole 4 over par, hole 5 under it; fairways hit on
+            // 5 of the 7 holes of par 4 or more
             TestData.AddRound(db, player, course, 0, new DateTime(2024, 5, 1), new int[] { 0, 0, 0, 1, -1, 0, 0, 0, 0 }, true, false);
 
             PlayerRecordsForm records = new PlayerRecordsForm();
             records.SetRoundData(db, AllRoundsPlayed());
             ListView list = (ListView)records.Controls.Find("recordsListView", true)[0];
 
-            Assert.Equal("1.00", RecordValue(list, "Best Hazard Save Percentage"));
-            Assert.Equal("1.00", RecordValue(list, "Best Bounceback Percentage"));
+            Assert.Equal("71.43", RecordValue(list, "Best Drive Percentage Average"));
+            Assert.Equal("100.00", RecordValue(list, "Best Hazard Save Percentage"));
+            Assert.Equal("100.00", RecordValue(list, "Best Bounceback Percentage"));
         }
 
         private static string RecordValue(ListView list, string record)
@@ -83,7 +85,8 @@ namespace GolfStatPro.Tests
             player.PhoneNo = player.MobileNo = "";
             db.UpdatePlayer(player);
             CCourse course = TestData.AddCourse(db, "Links");
-            course.Address = course.PhoneNo = "";
+            course.Address = "Links Road";
+            course.PhoneNo = "";
             db.UpdateCourse(course);
             TestData.AddRound(db, player, course, 0, new DateTime(2024, 5, 1), new int[] { 1, 0, -1, 2, 0, 0, 0, 0, 3 }, true, false);
             string folder = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
@@ -99,6 +102,9 @@ namespace GolfStatPro.Tests
             Assert.Contains("Ann Lee", playerText);
             Assert.Contains("High Street", playerText);
             Assert.Contains("Rounds Played", playerText);
+            // the label is as wide as Times New Roman makes it: the address does not cover its colon
+            Assert.Contains("Address : 1 High Street", ReportTests.PdfToText("-layout \"" + playerPdf + "\" -"));
+            Assert.Contains("Address : Links Road", ReportTests.PdfToText("-layout \"" + coursePdf + "\" -"));
             string courseText = ReportTests.PdfToText("\"" + coursePdf + "\" -");
             Assert.Contains("Links", courseText);
             Assert.Contains("Ann Lee", courseText);
