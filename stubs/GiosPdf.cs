@@ -1,7 +1,7 @@
 // Stand-in for Gios.Pdf (the Gios PDF.NET library), which cannot be had from any registry.
 // A small working replacement written from the program's callers: ReportCreator, and through it
 // PlayerReport and CourseReport. Only the members they call are here; the drawing is handed on to
-// PDFsharp 6 (its Core build, the one net48 gets), with every font resolved to DejaVu Serif.
+// PDFsharp 6 (its Core build, the one net48 gets), with every font resolved to Liberation Serif.
 // Coordinates are points from the top left corner of the page, as the callers give them.
 using System;
 using System.Collections;
@@ -26,15 +26,16 @@ namespace Gios.Pdf
 
 	/// <summary>
 	/// PDFsharp's Core build finds no fonts on Linux by itself: every family asked for is
-	/// DejaVu Serif (package fonts-dejavu-core), regular or bold.
+	/// Liberation Serif (package fonts-liberation), regular or bold, which has the widths of the
+	/// Times New Roman the callers measured for.
 	/// </summary>
-	internal class DejaVuSerifFontResolver : IFontResolver
+	internal class LiberationSerifFontResolver : IFontResolver
 	{
-		private const string FontFolder = "/usr/share/fonts/truetype/dejavu/";
+		private const string FontFolder = "/usr/share/fonts/truetype/liberation/";
 
 		public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic)
 		{
-			return new FontResolverInfo(bold ? "DejaVuSerif-Bold" : "DejaVuSerif");
+			return new FontResolverInfo(bold ? "LiberationSerif-Bold" : "LiberationSerif-Regular");
 		}
 
 		public byte[] GetFont(string faceName)
@@ -51,7 +52,7 @@ namespace Gios.Pdf
 		static PdfDocument()
 		{
 			if (GlobalFontSettings.FontResolver == null)
-				GlobalFontSettings.FontResolver = new DejaVuSerifFontResolver();
+				GlobalFontSettings.FontResolver = new LiberationSerifFontResolver();
 		}
 
 		public PdfDocument(PdfDocumentFormat format)
@@ -252,7 +253,7 @@ namespace Gios.Pdf
 		{
 			XFont xfont = PdfDocument.ToXFont(font);
 			DrawText(gfx, xfont, PdfDocument.ToXColor(colour), rect, alignment,
-				WrapLines(gfx, xfont, text, rect.Width, LinesThatFit(xfont, rect.Height)));
+				WrapLines(gfx, xfont, text, rect.Width));
 		}
 
 		internal static int LinesThatFit(XFont font, double height)
@@ -263,10 +264,8 @@ namespace Gios.Pdf
 		/// <summary>
 		/// Splits the text at '\n' (a last one ends the text, it adds no empty line) and wraps each
 		/// part at spaces to the width; a word wider than the width is broken between characters.
-		/// The last of maxLines lines is not wrapped: it runs on past the width rather than lose
-		/// its end (DejaVu Serif is wider than the Times New Roman the callers measured for).
 		/// </summary>
-		internal static ArrayList WrapLines(XGraphics gfx, XFont font, string text, double width, int maxLines)
+		internal static ArrayList WrapLines(XGraphics gfx, XFont font, string text, double width)
 		{
 			ArrayList lines = new ArrayList();
 			foreach (string part in (text ?? "").Replace("\r", "").TrimEnd('\n').Split('\n'))
@@ -275,12 +274,12 @@ namespace Gios.Pdf
 				foreach (string word in part.Split(' '))
 				{
 					string candidate = line.Length == 0 ? word : line + " " + word;
-					if (lines.Count < maxLines - 1 && line.Length > 0 && gfx.MeasureString(candidate, font).Width > width)
+					if (line.Length > 0 && gfx.MeasureString(candidate, font).Width > width)
 					{
 						lines.Add(line);
 						candidate = word;
 					}
-					while (lines.Count < maxLines - 1 && candidate.Length > 1 && gfx.MeasureString(candidate, font).Width > width)
+					while (candidate.Length > 1 && gfx.MeasureString(candidate, font).Width > width)
 					{
 						int n = candidate.Length - 1;
 						while (n > 1 && gfx.MeasureString(candidate.Substring(0, n), font).Width > width)

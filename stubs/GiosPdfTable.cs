@@ -164,7 +164,7 @@ namespace Gios.Pdf
 				double height = 0;
 				for (int c = 0; c < widths.Length; c++)
 				{
-					lines[c] = PdfTextArea.WrapLines(gfx, xfont, RowCell(r, c).Text, widths[c] - cellPadding, int.MaxValue);
+					lines[c] = PdfTextArea.WrapLines(gfx, xfont, RowCell(r, c).Text, widths[c] - cellPadding);
 					height = Math.Max(height, lines[c].Count * xfont.Size + cellPadding);
 				}
 				if (y + height > area.Bottom)

@@ -53,7 +53,7 @@ namespace GolfStatPro.Tests
             report.SetMinorHeading("Player Information", 0, 60);
             report.AddText("1 High Street\nSmalltown\nShire", 55, 100, 2);
             report.AddImage(photo, 300, 85);
-            // Wider than its one-line area in DejaVu Serif: it runs on rather than lose its end.
+            // Liberation Serif has Times New Roman's widths: the longest label fits its one-line area.
             report.AddText("Average Putts Per Round : 31.33", 320, 270, 1);
             report.StartNewPage();
             report.CreateTable(table, table.Rows.Count, table.Columns.Count, 0, 90);
