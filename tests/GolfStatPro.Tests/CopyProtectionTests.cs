@@ -9,7 +9,7 @@ namespace GolfStatPro.Tests
     [Collection("Trial file")]
     public class CopyProtectionTests
     {
-        private static readonly string TrialFile =
+        internal static readonly string TrialFile =
             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\QSPODOCL";
 
         private static void WriteTrialFile(DateTime installed, DateTime lastRun)
