@@ -550,7 +550,12 @@ namespace GolfStatPro
 
         private void OnPrintPage(object sender, PrintPageEventArgs e)
         {
-            e.Graphics.DrawImage(printImage, e.MarginBounds.Location);
+            // the screen is scaled down to fit inside the margins, its proportions kept
+            Rectangle area = e.MarginBounds;
+            float width = printImage.Width * 100f / printImage.HorizontalResolution;
+            float height = printImage.Height * 100f / printImage.VerticalResolution;
+            float scale = Math.Min(area.Width / width, area.Height / height);
+            e.Graphics.DrawImage(printImage, area.X, area.Y, width * scale, height * scale);
         }
 
         private void preferencesMenuItem_Click(object sender, EventArgs e)
