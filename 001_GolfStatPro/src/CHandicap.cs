@@ -49,14 +49,14 @@ namespace GolfStatPro
 			int totalCount = -1, iCount;
 			bool isDone = false;
 
-			// Defaults to the last category, so a handicap that falls in no pair is treated as the
-			// highest one. This covers the gaps between pairs (e.g. 5.45), values below 0.1, and
-			// values above 36.
+			// The first category whose upper bound is not below the handicap, so scratch and plus
+			// handicaps fall in the lowest category and a gap between pairs (e.g. 5.45) in the
+			// next one up. Values above 36 default to the last category.
 			totalCount = (NumHandicapRanges - 1);
 
 			for(iCount = 0; isDone == false && iCount < NumHandicapRanges; iCount++)
 			{
-				if(handicap >= HandicapBoundaries[(iCount*2)] && handicap <= HandicapBoundaries[(iCount * 2) + 1])
+				if(handicap <= HandicapBoundaries[(iCount * 2) + 1])
 				{
 					isDone = true;
 					totalCount = iCount;
@@ -373,17 +373,10 @@ namespace GolfStatPro
 					InsertDiffIntoList(diffs, score, Convert.ToDouble(courseRating), Convert.ToInt32(slopeRating));
 
 					//use rest of rounds to repeat the same process
-					int realNumGames;
-					// Only the first 20 stored rows are looked at, less one, because the current
-					// round already fills one slot. Rows without rating or slope are skipped and
-					// not replaced, so fewer differentials may be collected than numRounds
-					// suggests.
-					if(data.Tables[0].Rows.Count > USMaxRoundsUsed)  //need to have USMaxRoundsUsed or lower rows
-						realNumGames = USMaxRoundsUsed;
-					else
-						realNumGames = data.Tables[0].Rows.Count;
-
-					for(i = 0; i < realNumGames - 1; i++)  //-1 because we've included the game which is currently being played.
+					// The stored rows are oldest first, so they are read from the last one back
+					// until numRounds differentials, the current round's included, are in the
+					// list. Rows without rating or slope are skipped.
+					for(i = data.Tables[0].Rows.Count - 1; i >= 0 && diffs.Count < numRounds; i--)
 					{
 						int thisRoundScore;
 						double? rating;
@@ -421,15 +414,16 @@ namespace GolfStatPro
 					//calculate the new handicap (based on 96%)
 					double temp;
 					double roundHcp;
-					// Divides by numDifferentials rather than by the count summed. For example,
-					// lowest 3 summing 30 gives 30/3 * 0.96 = 9.6.
+					// The list holds numRounds values, so numDifferentials of them are summed. For
+					// example, lowest 3 summing 30 gives 30/3 * 0.96 = 9.6.
 					newHandicap = (totalDiffs / numDifferentials) * DifferentialPercentage;
-					// Shifts toward zero by 0.05 before rounding to 1 dp, which truncates. For
-					// example, 9.68 becomes 9.63, which rounds to 9.6.
+					// Shifts toward zero by 0.05 before rounding to 1 dp, with a midpoint rounded
+					// away from zero, which truncates. For example, 9.68 becomes 9.63, which rounds
+					// to 9.6, and 9.6 becomes 9.55, which rounds to 9.6. Decimal keeps 9.55 exact.
 					temp = (newHandicap > 0) ? 0.05 : -0.05;
 
 					//truncate to 1dp, this is to prevent MidpRounding from happening (i.e. so .05 rounds to .0).
-					roundHcp = Math.Round((Convert.ToDouble(newHandicap) - temp), 1);
+					roundHcp = Convert.ToDouble(Math.Round(Convert.ToDecimal(newHandicap) - Convert.ToDecimal(temp), 1, MidpointRounding.AwayFromZero));
 
 					newHandicap = roundHcp;
 				}

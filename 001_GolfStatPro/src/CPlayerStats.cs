@@ -237,8 +237,9 @@ namespace GolfStatPro
                 PuttsPerRound = numTotalPutts / ((double)numCountedForPuttsPerRound / 18);
                 PuttsPerHole = (double)numTotalPutts / (double)numCountedForPuttsPerRound;
                 Gir = 100 * ((double)numGirHits / (double)numCountedForPuttsPerRound);
-                Scrambling = 100 * ((double)numSaves /
-                    (double)(numCountedForPuttsPerRound - numGirHits));
+                if (numCountedForPuttsPerRound > numGirHits)
+                    Scrambling = 100 * ((double)numSaves /
+                        (double)(numCountedForPuttsPerRound - numGirHits));
             }
             if (numCountedForHazardSave > 0)
                 HazardSave = 100 * ((double)numHazardSaves / (double)numCountedForHazardSave);

@@ -133,6 +133,7 @@ namespace GolfStatPro
                 AddressTextBox.Text = course.Address;
                 PhoneNoTextBox.Text = course.PhoneNo;
                 HolesCheckBox.Checked = (course.NumHoles == 9);
+                TeesListView.Items.Clear();
                 scorecard.SetupListView();
                 scorecard.NumHoles = course.NumHoles;
                 foreach (CTee tee in course.tees)
@@ -172,6 +173,7 @@ namespace GolfStatPro
         private bool DeleteUnusedHolesAndTees(CCourse currentCourse, int numHoles)
         {
             bool success = true;
+            bool roundsDeleted = false;
             int targetNumHoles = numHoles;
             // do the holes first
             if (numHoles != currentCourse.NumHoles && currentCourse.NumHoles != 0)
@@ -187,6 +189,7 @@ namespace GolfStatPro
                     // Rounds go first, then holes are trimmed from index numHoles upward. Going
                     // from 18 to 9 removes holes[9] nine times.
                     db.DeleteRoundsPlayedOnCourse(currentCourse.CourseID);
+                    roundsDeleted = true;
                     while (currentCourse.holes.Count > targetNumHoles)
                     {
                         CHole hole = (CHole)currentCourse.holes[targetNumHoles];
@@ -201,13 +204,14 @@ namespace GolfStatPro
             {
                 // now the tees
                 targetNumHoles = TeesListView.Items.Count;
-                if (currentCourse.tees.Count > targetNumHoles)
+                // Not asked once the hole change has deleted every round on the course, as a
+                // cancel here would then leave those deletions with the save stopped.
+                if (currentCourse.tees.Count > targetNumHoles && !roundsDeleted)
                 {
                     DialogResult result = MessageBox.Show("Any rounds played from the deleted tee will also be deleted. " +
                                                 "Press OK to continue.",
                                                 "Golf Stats Pro Warning", MessageBoxButtons.OKCancel,
                                                 MessageBoxIcon.Exclamation);
-                    // Cancelling here still leaves any hole and round deletions above in place.
                     if (result != DialogResult.OK)
                     {
                         success = false;
@@ -307,12 +311,12 @@ namespace GolfStatPro
             DialogResult result = colorDialog.ShowDialog();
             if (result == DialogResult.OK) 
             {
-                if (lvItem != null)
+                int? sss = GetSSSValue();
+                double? courseRating = GetCourseRatingValue();
+                int? slopeRating = GetSlopeRatingValue();
+                if (lvItem != null && sss != -1 && courseRating != -1 && slopeRating != -1)
                 {
                     lvItem.ForeColor = colorDialog.Color;
-                    int? sss = GetSSSValue();
-                    double? courseRating = GetCourseRatingValue();
-                    int? slopeRating = GetSlopeRatingValue();
                     // The same name is passed as old and new, so only the colour and the ratings
                     // change.
                     scorecard.UpdateTee(lvItem.Text, lvItem.ForeColor, lvItem.Text, sss, courseRating, slopeRating);
@@ -389,14 +393,18 @@ namespace GolfStatPro
                 DialogResult result = colorDialog.ShowDialog();
                 if (result == DialogResult.OK)
                 {
-                    foreach (ListViewItem item in TeesListView.SelectedItems)
+                    int? sss = GetSSSValue();
+                    double? courseRating = GetCourseRatingValue();
+                    int? slopeRating = GetSlopeRatingValue();
+                    // An invalid box (-1) leaves the colour and the ratings as they were.
+                    if (sss != -1 && courseRating != -1 && slopeRating != -1)
                     {
-                        item.ForeColor = colorDialog.Color;
-                        int? sss = GetSSSValue();
-                        double? courseRating = GetCourseRatingValue();
-                        int? slopeRating = GetSlopeRatingValue();
-                        scorecard.UpdateTee(item.Text, item.ForeColor, item.Text, sss, courseRating, slopeRating);
-                        changedSinceSave = true;
+                        foreach (ListViewItem item in TeesListView.SelectedItems)
+                        {
+                            item.ForeColor = colorDialog.Color;
+                            scorecard.UpdateTee(item.Text, item.ForeColor, item.Text, sss, courseRating, slopeRating);
+                            changedSinceSave = true;
+                        }
                     }
                 }
             }
@@ -528,15 +536,15 @@ namespace GolfStatPro
         private void OnTeeNameChanged(object sender, LabelEditEventArgs e)
         {
             int? sss = GetSSSValue();
-            if (sss != -1 && e.Label != null)
+            double? courseRating = GetCourseRatingValue();
+            int? slopeRating = GetSlopeRatingValue();
+            if (sss != -1 && courseRating != -1 && slopeRating != -1 && e.Label != null)
             {
                 if (e.Label.Length > 0)
                 {
                     string oldName = TeesListView.Items[e.Item].Text;
                     Color oldColour = TeesListView.Items[e.Item].ForeColor;
                     string newName = e.Label;
-                    double? courseRating = GetCourseRatingValue();
-                    int? slopeRating = GetSlopeRatingValue();
 
                     scorecard.UpdateTee(oldName, oldColour, newName, sss, courseRating, slopeRating);
                     changedSinceSave = true;
@@ -546,7 +554,12 @@ namespace GolfStatPro
                     // Empty names are refused and the old text stays.
                     e.CancelEdit = true;
                 }
-            }   
+            }
+            else
+            {
+                // An invalid box keeps the old name, so the list and the scorecard agree.
+                e.CancelEdit = true;
+            }
         }
 
         private void NameTextBox_TextChanged(object sender, EventArgs e)
@@ -646,13 +659,15 @@ namespace GolfStatPro
         }
 
         /// <summary>
-        /// Validates the field being left first. The update is applied to every selected tee, and
-        /// the other two fields are re-read, so each can raise its own error.
+        /// Validates the field being left first, then the other two, once each. The update is
+        /// applied to every selected tee only when none of the three is invalid (-1).
         /// </summary>
         private void SSSTextBox_Leave(object sender, EventArgs e)
         {
             int? sss = GetSSSValue();
-            if (sss != -1 && TeesListView.SelectedIndices.Count > 0)
+            double? courseRating = GetCourseRatingValue();
+            int? slopeRating = GetSlopeRatingValue();
+            if (sss != -1 && courseRating != -1 && slopeRating != -1 && TeesListView.SelectedIndices.Count > 0)
             {
 
                 foreach (ListViewItem item in TeesListView.Items)
@@ -661,8 +676,6 @@ namespace GolfStatPro
                     {
                         string oldName = item.Text;
                         Color oldColour = item.ForeColor;
-                        double? courseRating = GetCourseRatingValue();
-                        int? slopeRating = GetSlopeRatingValue();
 
                         scorecard.UpdateTee(oldName, oldColour, oldName, sss, courseRating, slopeRating);
                         changedSinceSave = true;
@@ -673,13 +686,15 @@ namespace GolfStatPro
         }
 
         /// <summary>
-        /// Same pattern as SSSTextBox_Leave. An invalid rating (-1) blocks the update for all
+        /// Same pattern as SSSTextBox_Leave. An invalid value (-1) blocks the update for all
         /// selected tees.
         /// </summary>
         private void courseRatingTextBox_Leave(object sender, EventArgs e)
         {
             double? courseRating = GetCourseRatingValue();
-            if (courseRating != -1 && TeesListView.SelectedIndices.Count > 0)
+            int? sss = GetSSSValue();
+            int? slopeRating = GetSlopeRatingValue();
+            if (sss != -1 && courseRating != -1 && slopeRating != -1 && TeesListView.SelectedIndices.Count > 0)
             {
 
                 foreach (ListViewItem item in TeesListView.Items)
@@ -688,8 +703,6 @@ namespace GolfStatPro
                     {
                         string oldName = item.Text;
                         Color oldColour = item.ForeColor;
-                        int? sss = GetSSSValue();
-                        int? slopeRating = GetSlopeRatingValue();
 
                         scorecard.UpdateTee(oldName, oldColour, oldName, sss, courseRating, slopeRating);
                         changedSinceSave = true;
@@ -705,7 +718,9 @@ namespace GolfStatPro
         private void slopeRatingTextBox_Leave(object sender, EventArgs e)
         {
             int? slopeRating = GetSlopeRatingValue();
-            if (slopeRating != -1 && TeesListView.SelectedIndices.Count > 0)
+            int? sss = GetSSSValue();
+            double? courseRating = GetCourseRatingValue();
+            if (sss != -1 && courseRating != -1 && slopeRating != -1 && TeesListView.SelectedIndices.Count > 0)
             {
 
                 foreach (ListViewItem item in TeesListView.Items)
@@ -714,8 +729,6 @@ namespace GolfStatPro
                     {
                         string oldName = item.Text;
                         Color oldColour = item.ForeColor;
-                        int? sss = GetSSSValue();
-                        double? courseRating = GetCourseRatingValue();
 
                         scorecard.UpdateTee(oldName, oldColour, oldName, sss, courseRating, slopeRating);
                         changedSinceSave = true;

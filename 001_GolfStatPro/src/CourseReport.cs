@@ -298,11 +298,13 @@ namespace GolfStatPro
             // The image is passed to the report by its file path, so the file has to exist when
             // AddImage is called.
             string image = TempFiles.GetTempFolder () + TempFiles.GetRandomFilename (".jpg");
-            graph.GraphPane.GetImage ().Save (image, ImageFormat.Jpeg);
+            using (Image chart = graph.GraphPane.GetImage ())
+                chart.Save (image, ImageFormat.Jpeg);
 
             // The vertical position grows with the number of holes so the chart falls below the
             // breakdown table. For example, 18 holes gives 140 + 15 × 18 = 410.
             report.AddImage (image, 40, 140 + XSpacing * course.NumHoles);
+            graph.Dispose ();
         }
         #endregion
         #region GenerateData()

@@ -23,6 +23,8 @@ namespace GolfStatPro
 		private string Title = null;
 		private int NumItems;
 		private System.Threading.Thread golfNewsThread;
+		// The feed is read on golfNewsThread; the browser is set on the thread that made it.
+		private SynchronizationContext uiContext;
 
 		/// <summary>
 		/// Required designer variable.
@@ -47,6 +49,7 @@ namespace GolfStatPro
 			string tmpString = "<head><LINK REL=StyleSheet HREF=\""+cssFile+"\" TYPE=\"text/css\" MEDIA=screen><title>"+Title+"</title></head><br/><center><b>Loading...</b></center>";
 			latestNewsBrowser.DocumentText = tmpString;
 
+			uiContext = new WindowsFormsSynchronizationContext();
 			golfNewsThread = new Thread(new ThreadStart(LoadNewsRSS));
 			golfNewsThread.Start();
 		}
@@ -96,20 +99,25 @@ namespace GolfStatPro
 
 					html=html.Replace("Latest News - ","");
 
-					latestNewsBrowser.DocumentText=html;
+					ShowNews(html);
 				}
 				else
 				{
 					string tmpString = "<head><LINK REL=StyleSheet HREF=\""+cssFile+"\" TYPE=\"text/css\" MEDIA=screen><title>"+Title+"</title></head><br/><center><b>Unable to connect to news source.</b></center>";
-					latestNewsBrowser.DocumentText = tmpString;
+					ShowNews(tmpString);
 				}
                 latestNewsBrowser.Navigating += new  WebBrowserNavigatingEventHandler(latestNewsBrowser_Navigating);
 			} 
 			catch
 			{
 				string tmpString = "<head><LINK REL=StyleSheet HREF=\""+cssFile+"\" TYPE=\"text/css\" MEDIA=screen><title>"+Title+"</title></head><br/><center><b>Unable to connect to news source.</b></center>";
-				latestNewsBrowser.DocumentText = tmpString;
+				ShowNews(tmpString);
 			}
+		}
+
+		private void ShowNews(string html)
+		{
+			uiContext.Post(delegate { latestNewsBrowser.DocumentText = html; }, null);
 		}
 
 		protected override void Dispose( bool disposing )

@@ -259,6 +259,8 @@ namespace GolfStatPro
 			}
 			else
 			{
+				LabelName.Text = "";
+				LblHandicap.Text = LblNumRounds.Text = LblAvgRound.Text = LblBestRound.Text = "n/a";
 				zg1.Visible = false;
 			}
 		}
@@ -321,10 +323,10 @@ namespace GolfStatPro
 				// Determine size
 				int width;
 				int height;
-				// The longer side is fitted to the box and the other side keeps the aspect ratio.
-				// A 400x300 image in the 187-wide box becomes 187x140, and a 300x400 image in the
-				// 143-high box becomes 107x143. Square images take the height branch.
-				if(image.Width > image.Height)
+				// The side that is longer against the box is fitted to it and the other side keeps
+				// the aspect ratio. A 400x300 image in the 187x143 box becomes 187x140, and a
+				// 200x180 or 300x400 image becomes 159x143 or 107x143.
+				if(image.Width * picBoxPortrait.Height > image.Height * picBoxPortrait.Width)
 				{
 					width	= picBoxPortrait.Width;
 					height	= Convert.ToInt32((image.Height * width)/(float)image.Width);
@@ -341,8 +343,11 @@ namespace GolfStatPro
 				// The destination is one pixel larger than the bitmap so the scaled image reaches
 				// the right and bottom edges. The excess is clipped.
 				graph.DrawImage(image, 0, 0, compiledBitmap.Width + 1, compiledBitmap.Height + 1);
+				graph.Dispose();
+				image.Dispose();
 
 				// Display
+				if(picBoxPortrait.Image != null) picBoxPortrait.Image.Dispose();
 				picBoxPortrait.Image = compiledBitmap;
 			}
 			catch
@@ -355,6 +360,9 @@ namespace GolfStatPro
 					Bitmap compiledBitmap			= new Bitmap(picBoxPortrait.Width, picBoxPortrait.Height);
 					Graphics graph					= Graphics.FromImage(compiledBitmap);
 					graph.DrawImage(image, 0, 0, compiledBitmap.Width + 1, compiledBitmap.Height + 1);
+					graph.Dispose();
+					image.Dispose();
+					if(picBoxPortrait.Image != null) picBoxPortrait.Image.Dispose();
 					picBoxPortrait.Image			= compiledBitmap;
 				}
 				catch

@@ -340,7 +340,7 @@ namespace GolfStatPro
                     {
                         foundRecord.TotalPuttHoles = 0;
                     }
-                    foundRecord.TotalPutts += (int)hole.Putts;
+                    foundRecord.TotalPutts += hole.Putts ?? 0;
                     foundRecord.TotalPuttHoles += 1;
 
                     // Strokes to reach the green are score minus putts. Par 4, score 5 with 3
@@ -367,7 +367,8 @@ namespace GolfStatPro
                     {
                         foundRecord.TotalFairwayDriveHoles = 0;
                     }
-                    if ((Boolean)hole.FairwayDrive)
+                    // A hole without a drive recorded counts as missed, as in GetDrivePercentage.
+                    if (hole.FairwayDrive == true)
                     {
                         foundRecord.TotalFairwayDrives++;
                     }

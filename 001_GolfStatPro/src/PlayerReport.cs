@@ -82,7 +82,7 @@ namespace GolfStatPro
 			//display the info on the player rounds played etc
 			PlayerReport.DisplayRoundInfo(report, playerStats, 270);
 			//add the round stats
-			PlayerReport.DisplayStats(report, playerStats, options, player, courseID, database, 270);
+			PlayerReport.DisplayStats(report, playerStats, options, player, courseID, database, 270, start, end);
 
 			//add a new page
 			report.StartNewPage();
@@ -225,9 +225,11 @@ namespace GolfStatPro
 			//get the filename to store the temp image
 			string tempFilename = TempFiles.GetTempFolder() + TempFiles.GetRandomFilename(".jpg");
 			//save the graph
-			graph.GraphPane.GetImage().Save(tempFilename, ImageFormat.Jpeg);
+			using(Image chart = graph.GraphPane.GetImage())
+				chart.Save(tempFilename, ImageFormat.Jpeg);
 			//display the graph on the report
 			report.AddImage(tempFilename, 0, 250);
+			graph.Dispose();
 		}
 
 		/// <summary>
@@ -240,8 +242,10 @@ namespace GolfStatPro
 		/// <param name="courseID">the course ID</param>
 		/// <param name="database">the database object</param>
 		/// <param name="startXPos">the start x position</param>
+		/// <param name="start">the start date of the report</param>
+		/// <param name="end">the end date of the report</param>
 		public static void DisplayStats(ReportCreator report, CPlayerStats playerStats, COptions options, CPlayer player, int courseID, 
-																										Database database, int startXPos)
+																										Database database, int startXPos, DateTime start, DateTime end)
 		{
 			//create the graph
 			ZedGraphControl graph = new ZedGraphControl();
@@ -290,7 +294,7 @@ namespace GolfStatPro
 			CLineGraphPane roundsPlayedPane = new CLineGraphPane();
 			//create the graph data
 			CGraphData roundsPlayedData = graphing.GetRounds(playerStats.GraphData, player.Forename + " " + player.Surname, 
-																				player.PlayerID, true, DateTime.Now.AddDays(-21), DateTime.Now);
+																				player.PlayerID, true, start, end);
 			//link the graph control to the graph pane
 			graph.GraphPane = roundsPlayedPane;
 			//create the graph
@@ -307,9 +311,11 @@ namespace GolfStatPro
 			//get the filename
 			string tempFilename = TempFiles.GetTempFolder() + TempFiles.GetRandomFilename(".jpg");
 			//save the graph
-			graph.GraphPane.GetImage().Save(tempFilename, ImageFormat.Jpeg);
+			using(Image chart = graph.GraphPane.GetImage())
+				chart.Save(tempFilename, ImageFormat.Jpeg);
 			//add the graph to the report
 			report.AddImage(tempFilename, 0, startXPos + XBorder * 4);
+			graph.Dispose();
 		}
 
 		/// <summary>
@@ -413,7 +419,7 @@ namespace GolfStatPro
 			//set the value of the total
 			newRow["Total"] = total;
 			//set the value of the frequency
-			newRow["Frequency Per Round"] = Convert.ToDouble(total / (totalHoles / (double)18)).ToString("f2");
+			newRow["Frequency Per Round"] = (totalHoles > 0) ? Convert.ToDouble(total / (totalHoles / (double)18)).ToString("f2") : "N/A";
 			//add the row to the table
 			dt.Rows.Add(newRow);
 		}
@@ -476,6 +482,8 @@ namespace GolfStatPro
 					Image newImage = curImage.GetThumbnailImage(xSize, ySize, myCallback, IntPtr.Zero);
 					//save the thumbnail
 					newImage.Save(outFilename, ImageFormat.Jpeg);
+					newImage.Dispose();
+					curImage.Dispose();
 					//return success
 					ret = true;
 				}

@@ -31,6 +31,8 @@ namespace GolfStatPro
 			bool result = true;
 
 			myPdfDocument = new PdfDocument(PdfDocumentFormat.A4);
+			newPdfPage = null;
+			CurrentPageNum = 1;
 			PageWidth = Convert.ToInt32(myPdfDocument.PageWidth);
 
 			headingFont = new Font("Times New Roman", 16, FontStyle.Bold);
@@ -143,13 +145,18 @@ namespace GolfStatPro
 			table.SetColors(Color.Black, Color.White, Color.Gainsboro);
 			table.SetBorders(Color.Black, 1, BorderType.CompleteGrid);
 			table.Columns[0].SetBackgroundColor(Color.LightCyan, Color.LightBlue);
-			// Sets only two column widths.
-			table.SetColumnsWidth(new int[]{ 20, 20 });
+			// One equal width for each column.
+			int[] widths = new int[datatable.Columns.Count];
+			for (int iCount = 0; iCount < widths.Length; iCount++)
+			{
+				widths[iCount] = 20;
+			}
+			table.SetColumnsWidth(widths);
 			table.SetContentAlignment(ContentAlignment.MiddleCenter);
 
 			PdfTablePage tablePage1 = table.CreateTablePage(new
-				PdfArea(myPdfDocument, LeftMarginWidth, yPos,
-				myPdfDocument.PageWidth - LeftMarginWidth - RightMarginWidth, 420));
+				PdfArea(myPdfDocument, LeftMarginWidth + xPos, yPos,
+				myPdfDocument.PageWidth - LeftMarginWidth - RightMarginWidth - xPos, 420));
 			newPdfPage.Add(tablePage1);
 		}
 

@@ -473,6 +473,7 @@ namespace GolfStatPro
 				clubsInBag = form.clubsList;
 				scorecard.ClubsInBag = clubsInBag;
 				// reset and load the clubs controls
+				foreach (Control label in new ArrayList (gbClubsInBag.Controls)) label.Dispose ();
 				gbClubsInBag.Controls.Clear();
 				LoadClubsInBag (clubsInBag);
 			}
@@ -582,6 +583,7 @@ namespace GolfStatPro
 
 				currentRound = null;
 
+				foreach (Control label in new ArrayList (gbClubsInBag.Controls)) label.Dispose ();
 				gbClubsInBag.Controls.Clear();
 				LoadClubsInBag (currentOptions.Defaults_ClubsInBag);
 

@@ -69,6 +69,18 @@ namespace GolfStatPro.Tests
             Assert.Equal(new object[] { 72.0, 95.0 }, curve.valuesYList.ToArray());
             Assert.True(data.YScaleStart <= 72 && data.YScaleEnd >= 95);
         }
+
+        [Fact]
+        public void UkHandicapOfAScratchOrPlusPlayerMovesInTheLowestCategory()
+        {
+            int[] pars = new int[18], scores = new int[18];
+            for (int h = 0; h < 18; h++)
+                pars[h] = scores[h] = 4;
+
+            // 72 on a scratch score of 70 is 2 over: past the lowest category's buffer of 1, so 0.1 on
+            Assert.Equal(0.1, CHandicap.CalculateNewUKHandicap(1, 72, 0.0, scores, pars, 70).Value, 6);
+            Assert.Equal(-1.9, CHandicap.CalculateNewUKHandicap(1, 72, -2.0, scores, pars, 70).Value, 6);
+        }
     }
 
     // Every test starts from a fresh copy of the template database
@@ -107,12 +119,12 @@ namespace GolfStatPro.Tests
         }
 
         // Round totals are stored as given; the one hole takes the total as its score
-        private void AddRound(int daysAgo, int total, bool countToHandicap)
+        private void AddRound(int daysAgo, int total, bool countToHandicap, int tee = 0)
         {
             CRound round = new CRound();
             round.Player = player;
             round.Course = course;
-            round.Tee = (CTee)course.tees[0];
+            round.Tee = (CTee)course.tees[tee];
             round.StartTime = round.EndTime = DateTime.Now.Date.AddDays(-daysAgo);
             round.HolesPlayed = 1;
             round.CountToHandicap = countToHandicap;
@@ -138,6 +150,32 @@ namespace GolfStatPro.Tests
 
             // six rounds use the lowest differential: 11 * 0.96 = 10.56, truncated to 10.5
             Assert.Equal(10.5, handicap);
+        }
+
+        [Fact]
+        public void UsHandicapTakesTheMostRecentRatedRoundsAndTruncatesToATenth()
+        {
+            // differentials 15 four times, then the newest round's 10: 10 * 0.96 is 9.6 exactly
+            foreach (int total in new int[] { 85, 85, 85, 85, 80 })
+                AddRound(30, total, true);
+            Assert.Equal(9.6, CHandicap.CalculateNewUSHandicap(player.PlayerID, 90, null, new int[18], new int[18], 70.0, 113));
+
+            // three old rounds of 0 and two of 1, then 17 of 20 with three unrated rounds among
+            // them: the newest 19 rated rounds and this one take 1, 1 and eight 20s, 16.2 * 0.96
+            CTee red = new CTee();
+            red.Name = "Red";
+            red.TeeColour = Color.Red;
+            course.tees.Add(red);
+            CHoleTee holeTee = new CHoleTee();
+            holeTee.Tee = red;
+            holeTee.Par = 4;
+            ((CHole)course.holes[0]).HoleTees.Add(holeTee);
+            db.UpdateCourse(course);
+            foreach (int total in new int[] { 70, 70, 70, 71, 71 })
+                AddRound(29, total, true);
+            for (int i = 0; i < 20; i++)
+                AddRound(28 - i, (i % 7 == 3) ? 71 : 90, true, (i % 7 == 3) ? 1 : 0);
+            Assert.Equal(15.5, CHandicap.CalculateNewUSHandicap(player.PlayerID, 90, null, new int[18], new int[18], 70.0, 113));
         }
 
         [Fact]

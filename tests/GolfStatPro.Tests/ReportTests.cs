@@ -87,15 +87,15 @@ namespace GolfStatPro.Tests
         }
 
         [Fact]
-        public void TableColumnsWithoutAWidthShareWhatTheGivenWidthsLeave()
+        public void TableColumnsEachTakeAnEqualWidth()
         {
             string pdf = WriteReport();
-            // ReportCreator gives the first two columns 20 hundredths each; the third takes the
-            // other 60, so its centred text sits at 30 + 0.7 of the 535 point table width.
+            // ReportCreator gives each of the three columns the same width, so the third one's
+            // centred text sits at 30 + 5/6 of the 535 point table width.
             string boxes = PdfToText("-f 2 -l 2 -bbox \"" + pdf + "\" -");
             double left = double.Parse(Regex.Match(boxes, "xMin=\"([0-9.]+)\"[^>]*>Frequency<").Groups[1].Value);
             double right = double.Parse(Regex.Match(boxes, "xMax=\"([0-9.]+)\"[^>]*>Round<").Groups[1].Value);
-            Assert.InRange((left + right) / 2, 30 + 0.7 * 535 - 3, 30 + 0.7 * 535 + 3);
+            Assert.InRange((left + right) / 2, 30 + 535 * 5 / 6.0 - 3, 30 + 535 * 5 / 6.0 + 3);
         }
     }
 }

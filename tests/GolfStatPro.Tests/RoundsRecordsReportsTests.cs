@@ -67,6 +67,26 @@ namespace GolfStatPro.Tests
             Assert.Equal("100.00", RecordValue(list, "Best Bounceback Percentage"));
         }
 
+        [Fact]
+        public void PlayerRecordsCountAHoleWithoutPuttsOrADriveRecordedAsNoneAndMissed()
+        {
+            CPlayer player = TestData.AddPlayer(db, "Ann", "Lee");
+            CCourse course = TestData.AddCourse(db, "Links");
+            CRound round = TestData.AddRound(db, player, course, 0, new DateTime(2024, 5, 1), new int[9], true, false);
+            CHoleScore hole = (CHoleScore)round.holes[2];
+            hole.Putts = null;
+            hole.FairwayDrive = null;
+            db.UpdateRound(round);
+
+            PlayerRecordsForm records = new PlayerRecordsForm();
+            records.SetRoundData(db, AllRoundsPlayed());
+            ListView list = (ListView)records.Controls.Find("recordsListView", true)[0];
+
+            // 16 putts over 9 holes; fairways hit on 4 of the 7 holes of par 4 or more
+            Assert.Equal("1.78", RecordValue(list, "Best Putts Per Hole Average"));
+            Assert.Equal("57.14", RecordValue(list, "Best Drive Percentage Average"));
+        }
+
         private static string RecordValue(ListView list, string record)
         {
             foreach (ListViewItem item in list.Items)

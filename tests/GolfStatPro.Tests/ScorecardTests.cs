@@ -103,6 +103,19 @@ namespace GolfStatPro.Tests
         }
 
         [Fact]
+        public void LoadingACourseOnTheCourseScreenListsOnlyItsTees()
+        {
+            using (CourseDetails screen = new CourseDetails(null, null, new COptions()))
+            {
+                screen.LoadCourseDetails(null);
+                screen.LoadCourseDetails(MakeCourse());
+                System.Windows.Forms.ListView tees = (System.Windows.Forms.ListView)screen.Controls.Find("TeesListView", true)[0];
+                Assert.Equal(new[] { "White", "Yellow" }, new[] { tees.Items[0].Text, tees.Items[1].Text });
+                Assert.Equal(2, tees.Items.Count);
+            }
+        }
+
+        [Fact]
         public void RewritingACourseKeepsItsIdsAndDropsTheHoleDataOfARemovedTee()
         {
             CCourse course = MakeCourse();
