@@ -311,16 +311,20 @@ namespace GolfStatPro
             DialogResult result = colorDialog.ShowDialog();
             if (result == DialogResult.OK) 
             {
-                int? sss = GetSSSValue();
-                double? courseRating = GetCourseRatingValue();
-                int? slopeRating = GetSlopeRatingValue();
-                if (lvItem != null && sss != -1 && courseRating != -1 && slopeRating != -1)
+                if (lvItem != null)
                 {
-                    lvItem.ForeColor = colorDialog.Color;
-                    // The same name is passed as old and new, so only the colour and the ratings
-                    // change.
-                    scorecard.UpdateTee(lvItem.Text, lvItem.ForeColor, lvItem.Text, sss, courseRating, slopeRating);
-                    changedSinceSave = true;
+                    int? sss = GetSSSValue();
+                    double? courseRating = GetCourseRatingValue();
+                    int? slopeRating = GetSlopeRatingValue();
+                    // An invalid box (-1) leaves the colour and the ratings as they were.
+                    if (sss != -1 && courseRating != -1 && slopeRating != -1)
+                    {
+                        lvItem.ForeColor = colorDialog.Color;
+                        // The same name is passed as old and new, so only the colour and the
+                        // ratings change.
+                        scorecard.UpdateTee(lvItem.Text, lvItem.ForeColor, lvItem.Text, sss, courseRating, slopeRating);
+                        changedSinceSave = true;
+                    }
                 }
             }
         }
