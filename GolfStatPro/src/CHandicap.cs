@@ -46,23 +46,23 @@ namespace GolfStatPro
 		/// <param name="handicap">player's current handicap</param>
 		private static int GetHandicapRange(double handicap)
 		{
-			int totalCount = -1, iCount;
+			int handicapRange = -1, iCount;
 			bool isDone = false;
 
 			// The first category whose upper bound is not below the handicap, so scratch and plus
 			// handicaps fall in the lowest category and a gap between pairs (e.g. 5.45) in the
 			// next one up. Values above 36 default to the last category.
-			totalCount = (NumHandicapRanges - 1);
+			handicapRange = (NumHandicapRanges - 1);
 
 			for(iCount = 0; isDone == false && iCount < NumHandicapRanges; iCount++)
 			{
 				if(handicap <= HandicapBoundaries[(iCount * 2) + 1])
 				{
 					isDone = true;
-					totalCount = iCount;
+					handicapRange = iCount;
 				}
 			}
-			return(totalCount);
+			return(handicapRange);
 		}
 
 		/// <summary>

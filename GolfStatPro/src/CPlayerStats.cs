@@ -146,7 +146,7 @@ namespace GolfStatPro
             int numTotalPutts = 0;
             int numHazardSaves = 0;
             int numBouncebackHits = 0;
-            bool isPrevHoleMade = false;
+            bool isPrevHoleOverPar = false;
 
             foreach (DataRow hole in data.Tables[0].Rows)
             {
@@ -167,10 +167,10 @@ namespace GolfStatPro
                 {
                     penaltyStrokes = System.Convert.ToInt32(hole.ItemArray[6]);
                 }
-                int? drivingDistance = null;
+                int? bunkerShots = null;
                 if (hole.ItemArray[8] != System.DBNull.Value)
                 {
-                    drivingDistance = System.Convert.ToInt32(hole.ItemArray[8]);
+                    bunkerShots = System.Convert.ToInt32(hole.ItemArray[8]);
                 }
 
                 // count numbers for putts
@@ -191,9 +191,9 @@ namespace GolfStatPro
                 // count numbers for GIR and scrambling
                 if (putts != null)
                 {
-                    int? directionFromPar = (holeScore - putts);
-                    int directionOfAttaining2ndFromPar = holePar - 2;
-                    if (directionFromPar <= directionOfAttaining2ndFromPar)
+                    int? strokesToGreen = (holeScore - putts);
+                    int regulationStrokesToGreen = holePar - 2;
+                    if (strokesToGreen <= regulationStrokesToGreen)
                         ++numGirHits;
                     else if (holeScore <= holePar)
                         ++numSaves;
@@ -203,7 +203,7 @@ namespace GolfStatPro
                 // is nearly double from the tee then anywhere else on the course. Therefore stats here are based
                 // on tee shot protocols)
                 if ((penaltyStrokes != null && penaltyStrokes > 0) ||
-                    (drivingDistance != null && drivingDistance > 0))
+                    (bunkerShots != null && bunkerShots > 0))
                 {
                     ++numCountedForHazardSave;
                     if (holeScore <= holePar)
@@ -211,7 +211,7 @@ namespace GolfStatPro
                 }
 
                 // count numbers for bounceback
-                if (isPrevHoleMade) 
+                if (isPrevHoleOverPar) 
                 {
                     ++numCountedForABounceback;
                     if (holeScore < holePar)
@@ -219,7 +219,7 @@ namespace GolfStatPro
                 }
 
                 // store status of previous hole
-                isPrevHoleMade = holeScore > holePar;
+                isPrevHoleOverPar = holeScore > holePar;
             }
 
             // now calculate percentages

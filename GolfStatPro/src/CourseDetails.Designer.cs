@@ -112,7 +112,7 @@ namespace GolfStatPro
             this.courseRatingTextBox.Name = "courseRatingTextBox";
             this.courseRatingTextBox.Size = new System.Drawing.Size(50, 20);
             this.courseRatingTextBox.TabIndex = 54;
-            this.courseRatingTextBox.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.courseRatingTextBox.TextChanged += new System.EventHandler(this.courseRatingTextBox_TextChanged);
             this.courseRatingTextBox.Leave += new System.EventHandler(this.courseRatingTextBox_Leave);
             // 
             // slopeRatingTextBox
@@ -121,7 +121,7 @@ namespace GolfStatPro
             this.slopeRatingTextBox.Name = "slopeRatingTextBox";
             this.slopeRatingTextBox.Size = new System.Drawing.Size(50, 20);
             this.slopeRatingTextBox.TabIndex = 55;
-            this.slopeRatingTextBox.TextChanged += new System.EventHandler(this.textBox2_TextChanged);
+            this.slopeRatingTextBox.TextChanged += new System.EventHandler(this.slopeRatingTextBox_TextChanged);
             this.slopeRatingTextBox.Leave += new System.EventHandler(this.slopeRatingTextBox_Leave);
             // 
             // label1

@@ -174,7 +174,7 @@ namespace GolfStatPro
         {
             bool success = true;
             bool roundsDeleted = false;
-            int targetNumHoles = numHoles;
+            int targetCount = numHoles;
             // do the holes first
             if (numHoles != currentCourse.NumHoles && currentCourse.NumHoles != 0)
             {
@@ -190,9 +190,9 @@ namespace GolfStatPro
                     // from 18 to 9 removes holes[9] nine times.
                     db.DeleteRoundsPlayedOnCourse(currentCourse.CourseID);
                     roundsDeleted = true;
-                    while (currentCourse.holes.Count > targetNumHoles)
+                    while (currentCourse.holes.Count > targetCount)
                     {
-                        CHole hole = (CHole)currentCourse.holes[targetNumHoles];
+                        CHole hole = (CHole)currentCourse.holes[targetCount];
                         db.DeleteHole(hole.HoleID);
                         currentCourse.holes.Remove(hole);
                     }
@@ -203,10 +203,10 @@ namespace GolfStatPro
             if (success)
             {
                 // now the tees
-                targetNumHoles = TeesListView.Items.Count;
+                targetCount = TeesListView.Items.Count;
                 // Not asked once the hole change has deleted every round on the course, as a
                 // cancel here would then leave those deletions with the save stopped.
-                if (currentCourse.tees.Count > targetNumHoles && !roundsDeleted)
+                if (currentCourse.tees.Count > targetCount && !roundsDeleted)
                 {
                     DialogResult result = MessageBox.Show("Any rounds played from the deleted tee will also be deleted. " +
                                                 "Press OK to continue.",
@@ -219,9 +219,9 @@ namespace GolfStatPro
                 }
                 if (success)
                 {
-                    while (currentCourse.tees.Count > targetNumHoles)
+                    while (currentCourse.tees.Count > targetCount)
                     {
-                        CTee tee = (CTee)currentCourse.tees[targetNumHoles];
+                        CTee tee = (CTee)currentCourse.tees[targetCount];
                         db.DeleteTee(tee.TeeID);
                         db.DeleteRoundsPlayedOnTee(tee.TeeID);
                         currentCourse.tees.Remove(tee);
@@ -583,12 +583,12 @@ namespace GolfStatPro
 
         
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void courseRatingTextBox_TextChanged(object sender, EventArgs e)
         {
             changedSinceSave = true;
         }
 
-        private void textBox2_TextChanged(object sender, EventArgs e)
+        private void slopeRatingTextBox_TextChanged(object sender, EventArgs e)
         {
             changedSinceSave = true;
         }

@@ -328,7 +328,7 @@ namespace GolfStatPro
                 careerPlayerStats.Add(foundRecord);
             }
 
-            Boolean prevHoleWasEagleOrBetter = false;
+            Boolean prevHoleWasOverPar = false;
 
             foreach (CHoleScore hole in round.holes)
             {
@@ -375,7 +375,7 @@ namespace GolfStatPro
                     foundRecord.TotalFairwayDriveHoles += 1;
                 }
 
-                if (prevHoleWasEagleOrBetter)
+                if (prevHoleWasOverPar)
                 {
                     if (foundRecord.TotalBouncebackHoles == null)
                     {
@@ -392,11 +392,11 @@ namespace GolfStatPro
                 // bounceback after it.
                 if (hole.Score > par)
                 {
-                    prevHoleWasEagleOrBetter = true;
+                    prevHoleWasOverPar = true;
                 }
                 else
                 {
-                    prevHoleWasEagleOrBetter = false;
+                    prevHoleWasOverPar = false;
                 }
 
                 // A hole qualifies as a hazard hole when it had any bunker shot or drop. The save

@@ -110,7 +110,7 @@ namespace GolfStatPro
 			// because the N/A branch is used instead.
 			int bestRound = 10000, worstRound = -100;
 			// The CS values are the gross score minus column 3 of the graph data row.
-			int bestRoundCS, grossCS, roundCS;
+			int par, grossCS, roundCS;
 
 			//check every row on the graph data object
 			foreach(DataRow rPlayed in pStats.GraphData.Tables[0].Rows)
@@ -118,10 +118,10 @@ namespace GolfStatPro
 				//store the value of the gross and net score
 				//check if this score is lower or higher than the current best or worst round respectively
 				grossCS = Convert.ToInt32(rPlayed.ItemArray[2]);
-				bestRoundCS = Convert.ToInt32(rPlayed.ItemArray[3]);
+				par = Convert.ToInt32(rPlayed.ItemArray[3]);
 				// A worked example: gross 78 with a column 3 value of 72 gives +6. The best round
 				// is the lowest difference and the worst round is the highest.
-				roundCS = grossCS -bestRoundCS;
+				roundCS = grossCS -par;
 				// Both checks are separate ifs, so a single row can set both best and worst. The
 				// strict comparisons mean a tie keeps the earlier row.
 				if(roundCS > worstRound)
@@ -241,11 +241,11 @@ namespace GolfStatPro
 		/// <param name="player">the CPlayer object</param>
 		/// <param name="courseID">the course ID</param>
 		/// <param name="database">the database object</param>
-		/// <param name="startXPos">the start x position</param>
+		/// <param name="startYPos">the start y position</param>
 		/// <param name="start">the start date of the report</param>
 		/// <param name="end">the end date of the report</param>
 		public static void DisplayStats(ReportCreator report, CPlayerStats playerStats, COptions options, CPlayer player, int courseID, 
-																										Database database, int startXPos, DateTime start, DateTime end)
+																										Database database, int startYPos, DateTime start, DateTime end)
 		{
 			//create the graph
 			ZedGraphControl graph = new ZedGraphControl();
@@ -256,39 +256,39 @@ namespace GolfStatPro
             int xOffset = report.PageWidth / 2;
 			//check for stats being null or default
 			if(playerStats.DrivingAccuracy.HasValue)
-				report.AddText("Fairway Drive % : " + playerStats.DrivingAccuracy.Value.ToString("f2"), xOffset, startXPos, 1);
+				report.AddText("Fairway Drive % : " + playerStats.DrivingAccuracy.Value.ToString("f2"), xOffset, startYPos, 1);
 			else
-				report.AddText("Fairway Drive % : N/A", xOffset, startXPos, 1);
+				report.AddText("Fairway Drive % : N/A", xOffset, startYPos, 1);
 			//check for stats being null or default
 			if(playerStats.PuttsPerRound.HasValue)
-				report.AddText("Average Putts Per Round : " + playerStats.PuttsPerRound.Value.ToString("f2"), xOffset, startXPos + XSpacing, 1);
+				report.AddText("Average Putts Per Round : " + playerStats.PuttsPerRound.Value.ToString("f2"), xOffset, startYPos + XSpacing, 1);
 			else
-				report.AddText("Average Putts Per Round : N/A", xOffset, startXPos + XSpacing, 1);
+				report.AddText("Average Putts Per Round : N/A", xOffset, startYPos + XSpacing, 1);
 			//check for stats being null or default
 			if(playerStats.PuttsPerHole.HasValue)
-				report.AddText("Average Putts Per Hole : " + playerStats.PuttsPerHole.Value.ToString("f2"), xOffset, startXPos + XBorder, 1);
+				report.AddText("Average Putts Per Hole : " + playerStats.PuttsPerHole.Value.ToString("f2"), xOffset, startYPos + XBorder, 1);
 			else
-				report.AddText("Average Putts Per Hole : N/A", xOffset, startXPos + XBorder, 1);
+				report.AddText("Average Putts Per Hole : N/A", xOffset, startYPos + XBorder, 1);
 			//check for stats being null or default
 			if(playerStats.Gir.HasValue)
-				report.AddText("Greens In Regulation % : " + playerStats.Gir.Value.ToString("f2"), xOffset, startXPos + XBorder+XSpacing, 1);
+				report.AddText("Greens In Regulation % : " + playerStats.Gir.Value.ToString("f2"), xOffset, startYPos + XBorder+XSpacing, 1);
 			else
-				report.AddText("Greens In Regulation % : N/A", xOffset, startXPos + XBorder+XSpacing, 1);
+				report.AddText("Greens In Regulation % : N/A", xOffset, startYPos + XBorder+XSpacing, 1);
 			//check for stats being null or default
 			if(playerStats.HazardSave.HasValue)
-				report.AddText("Hazard Save % : " + playerStats.HazardSave.Value.ToString("f2"), xOffset, startXPos + XBorder+XSpacing*2, 1);
+				report.AddText("Hazard Save % : " + playerStats.HazardSave.Value.ToString("f2"), xOffset, startYPos + XBorder+XSpacing*2, 1);
 			else
-				report.AddText("Hazard Save % : N/A", xOffset, startXPos + XBorder+XSpacing*2, 1);
+				report.AddText("Hazard Save % : N/A", xOffset, startYPos + XBorder+XSpacing*2, 1);
 			//check for stats being null or default
 			if(playerStats.Scrambling.HasValue)
-				report.AddText("Scrambling % : " + playerStats.Scrambling.Value.ToString("f2"), xOffset, startXPos + XBorder+XSpacing*3, 1);
+				report.AddText("Scrambling % : " + playerStats.Scrambling.Value.ToString("f2"), xOffset, startYPos + XBorder+XSpacing*3, 1);
 			else
-				report.AddText("Scrambling % : N/A", xOffset, startXPos + XBorder+XSpacing*3, 1);
+				report.AddText("Scrambling % : N/A", xOffset, startYPos + XBorder+XSpacing*3, 1);
 			//check for stats being null or default
 			if(playerStats.Bounceback.HasValue)
-				report.AddText("Bounceback % : " + playerStats.Bounceback.Value.ToString("f2"), xOffset, startXPos + XBorder+XSpacing*4, 1);
+				report.AddText("Bounceback % : " + playerStats.Bounceback.Value.ToString("f2"), xOffset, startYPos + XBorder+XSpacing*4, 1);
 			else
-				report.AddText("Bounceback % : N/A", xOffset, startXPos + XBorder+XSpacing*4, 1);
+				report.AddText("Bounceback % : N/A", xOffset, startYPos + XBorder+XSpacing*4, 1);
 			//create a new graph for the rounds played
 			//create the graph pane
 			CLineGraphPane roundsPlayedPane = new CLineGraphPane();
@@ -314,7 +314,7 @@ namespace GolfStatPro
 			using(Image chart = graph.GraphPane.GetImage())
 				chart.Save(tempFilename, ImageFormat.Jpeg);
 			//add the graph to the report
-			report.AddImage(tempFilename, 0, startXPos + XBorder * 4);
+			report.AddImage(tempFilename, 0, startYPos + XBorder * 4);
 			graph.Dispose();
 		}
 
@@ -347,11 +347,11 @@ namespace GolfStatPro
 			{
 				//store the current score and par
 				int curScore = Convert.ToInt32(holeScoresDs.Tables[0].Rows[i].ItemArray[2]);
-				// curPar holds the hole score minus column 3 of the row, which gives the score
+				// scoreDiff holds the hole score minus column 3 of the row, which gives the score
 				// relative to par. For example, 5 against 4 gives 1, which is counted as a bogey.
-				int curPar = curScore - Convert.ToInt32(holeScoresDs.Tables[0].Rows[i].ItemArray[3]);
+				int scoreDiff = curScore - Convert.ToInt32(holeScoresDs.Tables[0].Rows[i].ItemArray[3]);
 				//figure out what CS the score was
-				switch(curPar)
+				switch(scoreDiff)
 				{
 					// Only differences from -3 to +2 have their own counters. Anything else, such
 					// as +3 or -4, falls to "Other".

@@ -746,11 +746,11 @@ namespace GolfStatPro
 		{
 			bool result = false;
 			// if we don't have a currentround we are adding a new one, otherwise saving changes
-			bool boolNewRind = false;
+			bool boolNewRound = false;
 			if (currentRound == null)
 			{
 				// get a new round ID from the database and put into an entry
-				boolNewRind = true;
+				boolNewRound = true;
 				currentRound = new CRound();
 			}
 
@@ -895,7 +895,7 @@ namespace GolfStatPro
 				// we have saved, so the round has not changed since save
 				changedSinceSave = false;
 				scorecard.ChangedSinceSave = false;
-				if (boolNewRind == true)
+				if (boolNewRound == true)
 				{
 					DialogResult askResult = MessageBox.Show ("Do you wish to continue entering new rounds?", "Golf Stats Pro", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if (askResult == System.Windows.Forms.DialogResult.Yes)
