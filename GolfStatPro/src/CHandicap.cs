@@ -327,7 +327,7 @@ namespace GolfStatPro
 			double diff;
 			// Differential = (score - rating) * 113 / slope. For example, (85 - 72.0) * 113 / 130
 			// = 11.3.
-			diff = Convert.ToDouble((roundScore - cr))*DifferentialQuotient/sr;
+			diff = (roundScore - cr)*DifferentialQuotient/sr;
 			SortDifferentialIntoList(diff, diffs);
 		}
 
@@ -358,8 +358,6 @@ namespace GolfStatPro
 
 				DataSet data = graphing.GetDataSetByStatType(CGraphing.GraphTypes.HANDICAP_CALC, playerID, -1, 
 					-1, -1, -1, -1, startDate, currentDate);
-				int count = data.Tables[0].Rows.Count;
-
 				int numRounds = GetNumberOfValidRounds(data.Tables[0].Rows);
 			
 				//now we have at least 5 rounds (including the current round), we start abiding by the USGA rules.

@@ -48,27 +48,27 @@ namespace GolfStatPro
 			//drives
 			if (TotalFairwayDriveHoles != null)
 			{
-				careerDrivePercentage = ((double)TotalFairwayDrives / (double)TotalFairwayDriveHoles) * 100;
+				careerDrivePercentage = (TotalFairwayDrives / (double)TotalFairwayDriveHoles) * 100;
 			}
 
 			//putts per hole, greens in reg. and scrambling
 			if (TotalPuttHoles != null)
 			{
-				careerPuttsPerHole = (double)TotalPutts / (double)TotalPuttHoles;
-				careerGreensInReg = ((double)TotalGreensInReg / (double)TotalPuttHoles) * 100;
+				careerPuttsPerHole = TotalPutts / (double)TotalPuttHoles;
+				careerGreensInReg = (TotalGreensInReg / (double)TotalPuttHoles) * 100;
 				// Scrambling is taken over greens missed, which are holes with putts minus greens
 				// hit. For example, 5 saved of 18 - 8 = 10 missed gives 50.
-				careerScrambling = ((double)TotalScrambled / ((double)TotalPuttHoles - (double)TotalGreensInReg)) * 100;                
+				careerScrambling = (TotalScrambled / ((double)TotalPuttHoles - TotalGreensInReg)) * 100;                
 			}
 
 			if (TotalHazardSaveHoles != null)
 			{
-				careerHazardSave = ((double)TotalHazardSave / (double)TotalHazardSaveHoles) * 100;
+				careerHazardSave = (TotalHazardSave / (double)TotalHazardSaveHoles) * 100;
 			}
 
 			if (TotalBouncebackHoles != null)
 			{
-				careerBounceback = ((double)TotalBounceback / (double)TotalBouncebackHoles) * 100;
+				careerBounceback = (TotalBounceback / (double)TotalBouncebackHoles) * 100;
 			}
 		}
 	}

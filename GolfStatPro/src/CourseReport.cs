@@ -45,7 +45,7 @@ namespace GolfStatPro
         public void CreateCourseReport(string filename, int playerID, int courseID, Database database, 
              DateTime start, DateTime end, COptions options)
         {
-            CCourse course = (CCourse) database.GetCourse (courseID);
+            CCourse course = database.GetCourse (courseID);
 
             ReportCreator report = new ReportCreator ();
             report.CreateNewReport ("Course Report", course.Name, "GolfStatPro");
@@ -451,7 +451,7 @@ namespace GolfStatPro
                 {
                     if (Convert.ToDouble (total[i]) > Convert.ToDouble (sorted[j]))
                     {
-                        scores_StrokeIndex.Insert (j, i + 0);
+                        scores_StrokeIndex.Insert (j, i);
                         sorted.Insert (j, total [i]);
                         inserted = true;
                         break;
@@ -460,7 +460,7 @@ namespace GolfStatPro
 
                 if (!inserted)
                 {
-                    scores_StrokeIndex.Add (i + 0);
+                    scores_StrokeIndex.Add (i);
                     sorted.Add (total [i]);
                 }
             }

@@ -295,7 +295,7 @@ namespace GolfStatPro
 			// The pane takes the form's back colour so the chart blends into the page.
 			zg1.GraphPane.Fill	= new Fill(this.BackColor);
 			// The pane is sized to the panel so its layout matches before the first paint.
-			RectangleF rect = new RectangleF(new PointF(0, 0), new SizeF(PanelGraphing.Size.Width - 0, PanelGraphing.Size.Height));
+			RectangleF rect = new RectangleF(new PointF(0, 0), new SizeF(PanelGraphing.Size.Width, PanelGraphing.Size.Height));
 			zg1.GraphPane.ReSize(null, rect);
 
 			zg1.Invalidate();

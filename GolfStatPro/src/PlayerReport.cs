@@ -419,7 +419,7 @@ namespace GolfStatPro
 			//set the value of the total
 			newRow["Total"] = total;
 			//set the value of the frequency
-			newRow["Frequency Per Round"] = (totalHoles > 0) ? Convert.ToDouble(total / (totalHoles / (double)18)).ToString("f2") : "N/A";
+			newRow["Frequency Per Round"] = (totalHoles > 0) ? (total / (totalHoles / (double)18)).ToString("f2") : "N/A";
 			//add the row to the table
 			dt.Rows.Add(newRow);
 		}

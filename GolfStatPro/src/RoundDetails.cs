@@ -859,8 +859,8 @@ namespace GolfStatPro
 						currentRound.OldHandicap,
 						resultScores,
 						par,
-						(double?)currentRound.Tee.CourseRating,
-						(int?)currentRound.Tee.SlopeRating);
+						currentRound.Tee.CourseRating,
+						currentRound.Tee.SlopeRating);
 
 					if ((currentRound.NewHandicap == CHandicap.InvalidHandicap) && (currentRound.NewHandicap != null))
 					{

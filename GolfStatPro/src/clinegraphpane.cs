@@ -28,7 +28,6 @@ namespace GolfStatPro
             {
                 String title = item.ItemName;
                 PointPairList list = new PointPairList();
-                int numPoints = 0;
                 if (data.UseDates == true)
                 {
                     // Starts before any real date, so the first entry is never skipped as a
@@ -44,7 +43,6 @@ namespace GolfStatPro
                         // that day.
                         if (thisDate != lastDate)
                         {
-                            numPoints++;
                             // The time of day is discarded, so every point sits at midnight of its
                             // date.
                             double date = new XDate(thisDate.Year, thisDate.Month, thisDate.Day);
