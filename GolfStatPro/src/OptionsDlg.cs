@@ -156,6 +156,7 @@ namespace GolfStatPro {
             // handicapComboBox
             // 
             this.handicapComboBox.DisplayMember = "HandicapTypeID";
+            this.handicapComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.handicapComboBox.FormattingEnabled = true;
             this.handicapComboBox.Location = new System.Drawing.Point(17, 26);
             this.handicapComboBox.Name = "handicapComboBox";

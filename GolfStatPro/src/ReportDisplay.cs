@@ -349,6 +349,7 @@ namespace GolfStatPro
 			// 
 			// CourseComboBox
 			// 
+			this.CourseComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.CourseComboBox.FormattingEnabled = true;
 			this.CourseComboBox.Location = new System.Drawing.Point(6, 88);
 			this.CourseComboBox.Name = "CourseComboBox";
@@ -366,6 +367,7 @@ namespace GolfStatPro
 			// 
 			// PlayerComboBox
 			// 
+			this.PlayerComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.PlayerComboBox.FormattingEnabled = true;
 			this.PlayerComboBox.Location = new System.Drawing.Point(6, 42);
 			this.PlayerComboBox.Name = "PlayerComboBox";

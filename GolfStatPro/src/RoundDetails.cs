@@ -128,6 +128,7 @@ namespace GolfStatPro
 			// 
 			// PlayerComboBox
 			// 
+			this.PlayerComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.PlayerComboBox.FormattingEnabled = true;
 			this.PlayerComboBox.Location = new System.Drawing.Point(12, 27);
 			this.PlayerComboBox.Name = "PlayerComboBox";
@@ -137,6 +138,7 @@ namespace GolfStatPro
 			// 
 			// CourseComboBox
 			// 
+			this.CourseComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.CourseComboBox.FormattingEnabled = true;
 			this.CourseComboBox.Location = new System.Drawing.Point(12, 67);
 			this.CourseComboBox.Name = "CourseComboBox";
@@ -146,6 +148,7 @@ namespace GolfStatPro
 			// 
 			// TeeComboBox
 			// 
+			this.TeeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.TeeComboBox.FormattingEnabled = true;
 			this.TeeComboBox.Location = new System.Drawing.Point(12, 107);
 			this.TeeComboBox.Name = "TeeComboBox";

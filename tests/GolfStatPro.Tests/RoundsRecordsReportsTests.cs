@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GolfStatPro;
 using Xunit;
@@ -47,6 +48,50 @@ namespace GolfStatPro.Tests
             Assert.Equal(12.5, stored.OldHandicap);
             Assert.Equal(9.35, stored.NewHandicap.Value, 6);
             Assert.Equal(72, stored.TotalScore);
+        }
+
+        [Fact]
+        public void EnterInTheRoundScreensBoxesKeepsThePlayerAndTeeThatAreSaved()
+        {
+            CPlayer ann = TestData.AddPlayer(db, "Ann", "Lee");
+            CPlayer bob = TestData.AddPlayer(db, "Bob", "Ray");
+            CCourse course = TestData.AddCourse(db, "Links", 18);
+            CRound round = TestData.AddRound(db, ann, course, 0, new DateTime(2024, 5, 1), new int[18], false, true);
+
+            RoundDetails screen = new RoundDetails(db, null, options, db.GetExistingPlayers(), db.GetExistingCourses());
+            screen.LoadRoundDetails(db.GetRound(round.RoundID));
+            screen.Show();
+            ComboBox playerBox = (ComboBox)screen.Controls.Find("PlayerComboBox", true)[0];
+            playerBox.SelectedItem = "Bob Ray";
+            PressEnter(screen, playerBox);
+            PressEnter(screen, (ComboBox)screen.Controls.Find("CourseComboBox", true)[0]);
+            PressEnter(screen, (ComboBox)screen.Controls.Find("TeeComboBox", true)[0]);
+            Assert.True(screen.SaveRound());
+            screen.Close();
+
+            CRound stored = db.GetRound(round.RoundID);
+            Assert.Equal(bob.PlayerID, stored.Player.PlayerID);
+            Assert.Equal("White", stored.Tee.Name);
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr displayName);
+        [DllImport("libX11.so.6")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        // Enter typed into the box: Xvfb runs no window manager, so the form is given the X input
+        // focus that SendKeys types into
+        private static void PressEnter(Form form, ComboBox box)
+        {
+            box.Focus();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(display);
+            Application.DoEvents();
+            SendKeys.SendWait("{ENTER}");
+            Application.DoEvents();
         }
 
         [Fact]
